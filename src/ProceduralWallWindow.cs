@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker telling window walls apart from internal ones.
+/// </summary>
+public class ProceduralWallWindow : MonoBehaviour
+{
+    public bool IsExternalWindow;
+
+}

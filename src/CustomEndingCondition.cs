@@ -13,9 +13,7 @@ public class CustomEndingCondition : ABPathEndingCondition
     {
         // Measures on the ground plane, taking node x and z as 2D x and y.
         Vector2 nodePosition = new Vector2(node.node.position.x, node.node.position.z);
-        // This compares a 2D point to a Vector3, which drops its z, so the target's y is compared
-        // with the node's z.
-        return Vector2.Distance(nodePosition, targetPosition) < distance;
+        return Vector2.Distance(nodePosition, new Vector2(targetPosition.x, targetPosition.z)) < distance;
     }
 
     public Vector3 targetPosition;

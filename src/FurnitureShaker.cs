@@ -67,8 +67,8 @@ public class FurnitureShaker : MonoBehaviour
         Gizmos.matrix = transform.localToWorldMatrix;
         Gizmos.DrawSphere(Vector3.zero, effectRadius);
         gizmoColor.a = 0.5f;
-        Gizmos.DrawWireSphere(Vector3.zero, effectRadius);
         Gizmos.color = gizmoColor;
+        Gizmos.DrawWireSphere(Vector3.zero, effectRadius);
     }
 
     void OnDrawGizmos()

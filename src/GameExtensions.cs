@@ -1175,8 +1175,8 @@ public static class GameExtensions
         // The condition compares against null through the interface type. That is a plain
         // reference check, not Unity's overloaded object comparison.
         while (highlightableObject == null && t.parent != null) {
-            highlightableObject = t.GetComponent<IHighlightableObject>();
             t = t.parent;
+            highlightableObject = t.GetComponent<IHighlightableObject>();
         }
 
         if (highlightableObject == null) {
@@ -1201,11 +1201,11 @@ public static class GameExtensions
     {
         var t = go.transform;
         var clueMono = go.GetComponent<ClueMono>();
-        // The loop runs only while nothing is found and a parent exists. Each pass tests the
-        // current transform and then steps up one level.
+        // The loop runs only while nothing is found and a parent exists. Each pass steps up one
+        // level and then tests that transform, so the root ancestor is tested too.
         while (clueMono == null && t.parent != null) {
-            clueMono = t.GetComponent<ClueMono>();
             t = t.parent;
+            clueMono = t.GetComponent<ClueMono>();
         }
 
         // The child scan only runs when the upward walk found nothing. Components above the object
@@ -1233,8 +1233,8 @@ public static class GameExtensions
         var t = go.transform;
         var collider = go.GetComponent<Collider>();
         while (collider == null && t.parent != null) {
-            collider = t.GetComponent<Collider>();
             t = t.parent;
+            collider = t.GetComponent<Collider>();
         }
 
         if (collider == null) {

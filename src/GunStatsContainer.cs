@@ -47,8 +47,7 @@ struct GunStatsContainer
             // The bar widths are 14 UI units per round, so a clip of 8 holding 5 gives a 70 wide
             // fill over a 112 wide background.
             ammoCountRectTransform.sizeDelta = new Vector2(gunRuntimeStats.clipAmmo * 14, ammoCountRectTransform.sizeDelta.y);
-            // The background keeps the fill bar's height rather than its own.
-            ammoBgCountRectTransform.sizeDelta = new Vector2(gunRuntimeStats.gunStats.clipSize * 14, ammoCountRectTransform.sizeDelta.y);
+            ammoBgCountRectTransform.sizeDelta = new Vector2(gunRuntimeStats.gunStats.clipSize * 14, ammoBgCountRectTransform.sizeDelta.y);
             ShowQuantity(true);
         }
         else

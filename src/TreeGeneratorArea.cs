@@ -71,14 +71,13 @@ public class TreeGeneratorArea : MonoBehaviour
 		Vector3 maxPosition = new Vector3(transform.position.x + halfScaleX, 0, transform.position.z + halfScaleZ);
 
 		gridCells.Clear();
-		// Loop runs from -scale to scale but each step is multiplied by gridSize again, so cells
-		// are gridSize squared apart. With scale 10 and gridSize 0.5, offsets span -5 to 5 in 0.25
-		// steps, and the bounds test below keeps only those inside ±5.
+		// Loop runs from -scale to scale in gridSize steps, so cells are gridSize apart; the bounds
+		// test below keeps only those inside the area.
 		for (float x = -scalex; x < scalex; x += gridSize)
 		{
 			for (float z = -scalez; z < scalez; z += gridSize)
 			{
-				Vector3 worldPosition = new Vector3(transform.position.x + (x)*gridSize, transform.position.y, transform.position.z + (z)*gridSize);
+				Vector3 worldPosition = new Vector3(transform.position.x + (x), transform.position.y, transform.position.z + (z));
 				// Strict comparisons keep cells exactly on the area's edge out.
 				if (worldPosition.x > minPosition.x && worldPosition.x < maxPosition.x &&
 					worldPosition.z > minPosition.z && worldPosition.z < maxPosition.z)
@@ -181,7 +180,7 @@ public class TreeGeneratorArea : MonoBehaviour
 			{
 				for (float z = -scalez; z < scalez; z += gridSize)
 				{
-					Vector3 worldPosition = new Vector3(transform.position.x + (x)*gridSize, transform.position.y, transform.position.z + (z)*gridSize);
+					Vector3 worldPosition = new Vector3(transform.position.x + (x), transform.position.y, transform.position.z + (z));
 					if (worldPosition.x > minPosition.x && worldPosition.x < maxPosition.x &&
 					    worldPosition.z > minPosition.z && worldPosition.z < maxPosition.z)
 					{

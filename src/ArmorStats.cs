@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArmorStats : ItemStats
+{
+    public ArmorType armorType;
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public enum ClueFamilyType
+{
+    Blood,
+    Ectoplasm,
+    EVP,
+    Pathology,
+    Structural,
+    Symbol
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Shared configs that are plain objects rather than assets.
+/// </summary>
+public static class ConfigData
+{
+    public static EnemyConfig enemyConfig = new EnemyConfig();
+}

@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A corpse lying in the level; it can become an infested or a parasitic corpse minion.
+/// </summary>
+public class Corpse : MonoBehaviour
+{
+    /// <summary>
+    /// The enemy this corpse has become; null while it is an ordinary corpse.
+    /// </summary>
+    public Enemy enemy;
+
+    /// <summary>
+    /// Turns the corpse into a spawned InfestedCorpse minion of the given pack.
+    /// </summary>
+    public void MakeInfestedCorpse(int packId)
+    {
+        MakeEnemy(EnemyMinionType.InfestedCorpse, packId);
+    }
+
+    /// <summary>
+    /// Turns the corpse into a spawned parasitic corpse of the given pack; minionType must be
+    /// ParasiticCorpse or its single variant ParasiticCorpsex1.
+    /// </summary>
+    public void MakeParasiticCorpse(EnemyMinionType minionType, int packId)
+    {
+        if (minionType != EnemyMinionType.ParasiticCorpse && minionType != EnemyMinionType.ParasiticCorpsex1)
+        {
+            throw new ArgumentException("Not a parasitic corpse minion: " + minionType, "minionType");
+        }
+        MakeEnemy(minionType, packId);
+    }
+
+    private void MakeEnemy(EnemyMinionType minionType, int packId)
+    {
+        enemy = GetComponent<Enemy>();
+        if (enemy == null)
+        {
+            enemy = gameObject.AddComponent<Enemy>();
+        }
+        enemy.Spawn(minionType, packId);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EmfStats : ItemStats
+{
+    public float range;
+
+    /// <summary>
+    /// In percent.
+    /// </summary>
+    public float reliability;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HeadgearStats : ItemStats
+{
+    public HeadgearType headgearType;
+}

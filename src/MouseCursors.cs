@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the mouse cursor image from the cursor type, the stored cursor size and the cursor mode.
+/// </summary>
+public static class MouseCursors
+{
+    public static CursorType cursorType { get; private set; } = CursorType.Generic;
+
+    public static ForcedCursorMode cursorMode { get; private set; } = ForcedCursorMode.Hardware;
+
+    public static Texture2D cursorTexture { get; private set; }
+
+    public static Vector2 cursorHotspot { get; private set; }
+
+    /// <summary>
+    /// Hardware lets the system draw the cursor where it can; Software always draws it in the game.
+    /// </summary>
+    public static void SetCursorMode(ForcedCursorMode forcedCursorMode)
+    {
+        cursorMode = forcedCursorMode;
+        UpdateMouseIcon(cursorType);
+    }
+
+    /// <summary>
+    /// Shows the given cursor at the stored size (1 to 6; unset means 3). A hardware cursor is at
+    /// most Medium (3), as the settings screen allows.
+    /// </summary>
+    public static void UpdateMouseIcon(CursorType newCursorType)
+    {
+        cursorType = newCursorType;
+
+        int cursorSize = Singleton<LocalSettings>.instance.localSettingsData.cursorSize;
+        if (cursorSize < 1 || cursorSize > 6)
+        {
+            cursorSize = 3;
+        }
+
+        if (cursorMode == ForcedCursorMode.Hardware && cursorSize > 3)
+        {
+            cursorSize = 3;
+        }
+
+        CursorTypeTexture cursorTypeTexture = new CursorTypeTexture(newCursorType);
+        cursorTexture = cursorTypeTexture.GetCursorTexture(cursorSize);
+        cursorHotspot = cursorTexture != null ? cursorTypeTexture.GetCursorHotspot(cursorSize) : Vector2.zero;
+
+        Cursor.SetCursor(cursorTexture, cursorHotspot, cursorMode == ForcedCursorMode.Software ? CursorMode.ForceSoftware : CursorMode.Auto);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public enum PlayerStatType
+{
+    Health,
+    Armour,
+    Damage,
+    Stability,
+    ExpGain,
+    LootFind
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The safe house screen: its windows (storage, skills, crafting, ...) open over it, and leaving one
+/// closes them all.
+/// </summary>
+public class SafeHouseController : Singleton<SafeHouseController>
+{
+    public List<GameObject> windows = new List<GameObject>();
+
+    public void HideAllWindows()
+    {
+        foreach (GameObject window in windows)
+        {
+            window.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps track of the tutorial prompts the player has already been shown (in the player's game
+/// data, so the progress is saved with the game).
+/// </summary>
+public class TutorialPromptController : Singleton<TutorialPromptController>
+{
+    /// <summary>
+    /// Forgets every prompt shown, so the tutorials start again from the beginning, and saves.
+    /// </summary>
+    public void ResetTutorialProgress()
+    {
+        Singleton<GameDataController>.instance.gameData.playerData.shownTutorialPrompts.Clear();
+        Singleton<GameDataController>.instance.SaveGame();
+    }
+}

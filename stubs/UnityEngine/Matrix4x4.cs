@@ -1,0 +1,233 @@
+// Stand-in for the Unity engine (UnityEngine); not part of the game.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    /// <summary>4x4 transform matrix; mRC is row R, column C. Points are column vectors (M * p).</summary>
+    [Serializable]
+    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    {
+        public float m00, m01, m02, m03;
+        public float m10, m11, m12, m13;
+        public float m20, m21, m22, m23;
+        public float m30, m31, m32, m33;
+
+        public static Matrix4x4 zero => new Matrix4x4();
+
+        public static Matrix4x4 identity
+        {
+            get
+            {
+                Matrix4x4 m = new Matrix4x4();
+                m.m00 = m.m11 = m.m22 = m.m33 = 1f;
+                return m;
+            }
+        }
+
+        public float this[int row, int column]
+        {
+            get { return this[row + column * 4]; }
+            set { this[row + column * 4] = value; }
+        }
+
+        /// <summary>Column-major index, as in Unity: index = row + column * 4.</summary>
+        public float this[int index]
+        {
+            get
+            {
+                switch (index)
+                {
+                    case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
+                    case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
+                    case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
+                    case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
+                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                }
+            }
+            set
+            {
+                switch (index)
+                {
+                    case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
+                    case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
+                    case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
+                    case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
+                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
+                }
+            }
+        }
+
+        /// <summary>Translation, rotation and scale: M = T * R * S.</summary>
+        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            return Translate(pos) * Rotate(q) * Scale(s);
+        }
+
+        public static Matrix4x4 Translate(Vector3 vector)
+        {
+            Matrix4x4 m = identity;
+            m.m03 = vector.x;
+            m.m13 = vector.y;
+            m.m23 = vector.z;
+            return m;
+        }
+
+        public static Matrix4x4 Scale(Vector3 vector)
+        {
+            Matrix4x4 m = identity;
+            m.m00 = vector.x;
+            m.m11 = vector.y;
+            m.m22 = vector.z;
+            return m;
+        }
+
+        public static Matrix4x4 Rotate(Quaternion q)
+        {
+            float x = q.x * 2f, y = q.y * 2f, z = q.z * 2f;
+            float xx = q.x * x, yy = q.y * y, zz = q.z * z;
+            float xy = q.x * y, xz = q.x * z, yz = q.y * z;
+            float wx = q.w * x, wy = q.w * y, wz = q.w * z;
+            Matrix4x4 m = identity;
+            m.m00 = 1f - (yy + zz); m.m01 = xy - wz; m.m02 = xz + wy;
+            m.m10 = xy + wz; m.m11 = 1f - (xx + zz); m.m12 = yz - wx;
+            m.m20 = xz - wy; m.m21 = yz + wx; m.m22 = 1f - (xx + yy);
+            return m;
+        }
+
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            Matrix4x4 r = new Matrix4x4();
+            for (int row = 0; row < 4; row++)
+            {
+                for (int column = 0; column < 4; column++)
+                {
+                    r[row, column] = a[row, 0] * b[0, column] + a[row, 1] * b[1, column] + a[row, 2] * b[2, column] + a[row, 3] * b[3, column];
+                }
+            }
+            return r;
+        }
+
+        /// <summary>Transforms a point, with the projective divide.</summary>
+        public Vector3 MultiplyPoint(Vector3 point)
+        {
+            Vector3 r = MultiplyPoint3x4(point);
+            float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
+            if (w != 0f && w != 1f)
+            {
+                r /= w;
+            }
+            return r;
+        }
+
+        public Vector3 MultiplyPoint3x4(Vector3 point)
+        {
+            return new Vector3(
+                m00 * point.x + m01 * point.y + m02 * point.z + m03,
+                m10 * point.x + m11 * point.y + m12 * point.z + m13,
+                m20 * point.x + m21 * point.y + m22 * point.z + m23);
+        }
+
+        public Vector3 MultiplyVector(Vector3 vector)
+        {
+            return new Vector3(
+                m00 * vector.x + m01 * vector.y + m02 * vector.z,
+                m10 * vector.x + m11 * vector.y + m12 * vector.z,
+                m20 * vector.x + m21 * vector.y + m22 * vector.z);
+        }
+
+        public Matrix4x4 transpose
+        {
+            get
+            {
+                Matrix4x4 r = new Matrix4x4();
+                for (int i = 0; i < 4; i++)
+                {
+                    for (int j = 0; j < 4; j++)
+                    {
+                        r[i, j] = this[j, i];
+                    }
+                }
+                return r;
+            }
+        }
+
+        /// <summary>The inverse by Gauss-Jordan elimination; the zero matrix when singular, as in Unity.</summary>
+        public Matrix4x4 inverse
+        {
+            get
+            {
+                double[,] a = new double[4, 8];
+                for (int i = 0; i < 4; i++)
+                {
+                    for (int j = 0; j < 4; j++)
+                    {
+                        a[i, j] = this[i, j];
+                    }
+                    a[i, i + 4] = 1.0;
+                }
+                for (int col = 0; col < 4; col++)
+                {
+                    int pivot = col;
+                    for (int row = col + 1; row < 4; row++)
+                    {
+                        if (Math.Abs(a[row, col]) > Math.Abs(a[pivot, col])) pivot = row;
+                    }
+                    if (Math.Abs(a[pivot, col]) < 1e-12)
+                    {
+                        return zero;
+                    }
+                    for (int j = 0; j < 8; j++)
+                    {
+                        double t = a[col, j]; a[col, j] = a[pivot, j]; a[pivot, j] = t;
+                    }
+                    double p = a[col, col];
+                    for (int j = 0; j < 8; j++) a[col, j] /= p;
+                    for (int row = 0; row < 4; row++)
+                    {
+                        if (row == col) continue;
+                        double f = a[row, col];
+                        for (int j = 0; j < 8; j++) a[row, j] -= f * a[col, j];
+                    }
+                }
+                Matrix4x4 r = new Matrix4x4();
+                for (int i = 0; i < 4; i++)
+                {
+                    for (int j = 0; j < 4; j++)
+                    {
+                        r[i, j] = (float)a[i, j + 4];
+                    }
+                }
+                return r;
+            }
+        }
+
+        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) => lhs.Equals(rhs);
+        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) => !lhs.Equals(rhs);
+
+        public bool Equals(Matrix4x4 other)
+        {
+            for (int i = 0; i < 16; i++)
+            {
+                if (!this[i].Equals(other[i])) return false;
+            }
+            return true;
+        }
+
+        public override bool Equals(object other) => other is Matrix4x4 m && Equals(m);
+
+        public override int GetHashCode()
+        {
+            HashCode hash = new HashCode();
+            for (int i = 0; i < 16; i++) hash.Add(this[i]);
+            return hash.ToHashCode();
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture,
+                "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
+                m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the Unity engine (UnityEngine); not part of the game.
+using System.Text;
+
+namespace UnityEngine
+{
+    /// <summary>A text or binary file from Resources.</summary>
+    public class TextAsset : Object
+    {
+        private readonly byte[] m_Bytes;
+
+        public TextAsset(string text)
+        {
+            m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
+        }
+
+        internal TextAsset(byte[] bytes)
+        {
+            m_Bytes = bytes;
+        }
+
+        public string text => Encoding.UTF8.GetString(m_Bytes);
+        public byte[] bytes => (byte[])m_Bytes.Clone();
+
+        public override string ToString() => text;
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the Unity engine (UnityEngine); not part of the game.
+using System;
+
+namespace UnityEngine
+{
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message)
+        {
+        }
+
+        public UnityException(string message, Exception innerException) : base(message, innerException)
+        {
+        }
+    }
+}

@@ -9,9 +9,18 @@ public class BlackMarketController : Singleton<BlackMarketController>
 {
     public BlackMarketItemStatsWindow itemStatsWindow;
 
+    private void Start()
+    {
+        // The item window follows the player's items from the start and stays hidden until an item
+        // is selected.
+        itemStatsWindow.RegisterDataCallbacks();
+        itemStatsWindow.Show(false);
+    }
+
     /// <summary>
     /// The player's items as the player-items tab lists them, in the order they were got: each
-    /// stack with its quantity and the uid of the player's item it stands for.
+    /// stack with its quantity and the uid of the player's item it stands for. Equal items other
+    /// than ammo share one entry with their total quantity, as selling all of them sells them all.
     /// </summary>
     public List<BlackMarketItem> GetPlayerItems()
     {
@@ -20,6 +29,12 @@ public class BlackMarketController : Singleton<BlackMarketController>
         {
             if (itemData.itemStats == null)
             {
+                continue;
+            }
+            BlackMarketItem same = itemData.itemStats.IsBulletItemType() ? null : playerItems.Find(x => x.storeItemData.itemStats.IsEqualTo(itemData.itemStats));
+            if (same != null)
+            {
+                same.storeItemData.quantity += itemData.quantity;
                 continue;
             }
             StoreItemData storeItemData = new StoreItemData();

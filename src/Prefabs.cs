@@ -1,14 +1,13 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// Prefabs the code instantiates by name. One not assigned in the scene is built on Awake as a
-/// prefab asset (outside the scene) with the components its users read.
+/// Prefabs the code instantiates, assigned in the scene.
 /// </summary>
 public class Prefabs : Singleton<Prefabs>
 {
     /// <summary>
-    /// The button SkillUpgradeItem puts under each skill: an Image, a Button and the unlearn logic.
+    /// The button SkillUpgradeItem puts under each skill: a Button with the unlearn logic, hidden
+    /// until a learnt skill is hovered.
     /// </summary>
     public GameObject UnlearnSkillButton;
 
@@ -16,23 +15,4 @@ public class Prefabs : Singleton<Prefabs>
     /// Falling-rock effects HackWallBreaker picks from at random.
     /// </summary>
     public GameObject[] FallingRocks;
-
-    protected override void Awake()
-    {
-        base.Awake();
-
-        if (UnlearnSkillButton == null)
-        {
-            UnlearnSkillButton = GameObject.CreateAsset("UnlearnSkillButton");
-            UnlearnSkillButton.AddComponent<RectTransform>();
-            UnlearnSkillButton.AddComponent<Image>();
-            UnlearnSkillButton.AddComponent<Button>();
-            UnlearnSkillButton.AddComponent<SkillUpgradeItemUnlearnButton>();
-        }
-
-        if (FallingRocks == null || FallingRocks.Length == 0)
-        {
-            FallingRocks = new GameObject[] { GameObject.CreateAsset("FallingRocks1"), GameObject.CreateAsset("FallingRocks2") };
-        }
-    }
 }

@@ -191,6 +191,7 @@ public class RadarUIPanel : UIPanel
     {
         // Add throws if this runs twice, so radars must be set up once.
         radarTypeRooms.Add(RadarType.GhostRadar, new List<RoomDetectorContainter>());
+        Singleton<PlayerController>.instance.OnPlayerEnteredRoom += OnPlayerEnteredRoom;
 
         radarTypeHouses[RadarType.GhostRadar] = Singleton<UIController>.instance.GetElement<UIElement>(RadarElementEnum.GameObject.GhostHouse).gameObject;
         radarTypeHouses[RadarType.GhostRadar].SetActive(false);

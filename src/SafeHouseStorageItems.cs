@@ -294,7 +294,7 @@ public class SafeHouseStorageItems : MonoBehaviour {
 		weaponryTabButton.transform.FindChild("Selected").gameObject.SetActive(false);
 		clueTabButton.transform.FindChild("Selected").gameObject.SetActive(false);
 		if (miscScrollRect == null) {
-			miscScrollRect = miscScrollviewGo.GetComponentInChildren<ScrollRect>();
+			miscScrollRect = miscScrollviewGo.GetComponentInChildren<ScrollRect>(true);
 		}
 		miscScrollRect.verticalNormalizedPosition = 1;
 		miscScrollviewGo.SetActive(true);
@@ -310,7 +310,7 @@ public class SafeHouseStorageItems : MonoBehaviour {
 		miscTabButton.transform.FindChild("Selected").gameObject.SetActive(false);
 		weaponryTabButton.transform.FindChild("Selected").gameObject.SetActive(false);
 		if (cluesScrollRect == null) {
-			cluesScrollRect = cluesScrollviewGo.GetComponentInChildren<ScrollRect>();
+			cluesScrollRect = cluesScrollviewGo.GetComponentInChildren<ScrollRect>(true);
 		}
 		cluesScrollRect.verticalNormalizedPosition = 1;
 		cluesScrollviewGo.SetActive(true);

@@ -71,6 +71,19 @@ namespace AssemblyCSharp
             JoinItems();
         }
 
+        // Learning or unlearning a skill refreshes the whole tree (prerequisites, lines, unlearn states).
+        private void OnEnable()
+        {
+            PlayerData.onPlayerSkillUnlocked += UpdateTree;
+            PlayerData.onPlayerUnlearntSkill += UpdateTree;
+        }
+
+        private void OnDisable()
+        {
+            PlayerData.onPlayerSkillUnlocked -= UpdateTree;
+            PlayerData.onPlayerUnlearntSkill -= UpdateTree;
+        }
+
         /// <summary>
         /// A line centred between the two points, as long as their distance and turned to join them.
         /// </summary>

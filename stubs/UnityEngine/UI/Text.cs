@@ -36,14 +36,15 @@ namespace UnityEngine.UI
 
         /// <summary>
         /// Width the text needs on one line. No font is loaded here, so this is a plain
-        /// approximation: the longest line's character count × fontSize × 0.5.
+        /// approximation: the longest line's character count × fontSize × 0.5. Rich-text tags take no
+        /// room, as in Unity.
         /// </summary>
         public virtual float preferredWidth
         {
             get
             {
                 int longestLine = 0;
-                foreach (string line in m_Text.Split('\n'))
+                foreach (string line in System.Text.RegularExpressions.Regex.Replace(m_Text, "</?(b|i|size|color|material|quad)(=[^>]*)?>", string.Empty).Split('\n'))
                 {
                     longestLine = Math.Max(longestLine, line.TrimEnd('\r').Length);
                 }

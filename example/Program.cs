@@ -79,7 +79,7 @@ Make<Text>("ChangeButtonKey", settings.keyBindingItemPrefab.transform);
 Make<Button>("ChangeButton", settings.keyBindingItemPrefab.transform);
 settings.keyBindingItemPrefab.SetActive(false);
 settings.graphicsQualityPresets = new List<SettingsMenuController.GraphicsQualityPreset>();
-foreach (var preset in new[] { "Custom", "Low", "Medium", "High" })
+foreach (var preset in new[] { "Low", "Medium", "High", "Custom" })
 {
     settings.graphicsQualityPresets.Add(new SettingsMenuController.GraphicsQualityPreset { dropdownIndex = settings.graphicsQualityPresets.Count, name = preset });
 }
@@ -103,6 +103,7 @@ settings.saveChangesButton.OnPointerClick(click);
 Engine.Step();
 
 settings.Show();
+Engine.Step();
 Console.WriteLine("Settings screen:");
 Console.WriteLine($"  selected tab: {settings.tabs.First(t => t.tabGo.activeSelf).tabType}");
 foreach (var field in typeof(SettingsMenuController).GetFields().Where(f => f.FieldType == typeof(Dropdown) || f.FieldType == typeof(Toggle) || f.FieldType == typeof(Slider)))

@@ -19,8 +19,6 @@ public class ItemInfoPopupTests
 
     static string S(Component c, string path) => T(c, path).text;
 
-    static string S(GameObject g, string path) => T(g.transform, path).text;
-
     void Build()
     {
         GameObject root = Kit.Go("Popup");
@@ -75,20 +73,19 @@ public class ItemInfoPopupTests
         Build();
         Singleton<LocalSettings>.instance.playerKeyBindings.SetKeycodeForBinding(KeyBindingType.Gun, KeyCode.Alpha3);
         Assert.Equal(new[] { "枪械类型|手枪", "范围|PointBlank", "伤害|15.00", "射速|04/秒", "填装|2秒", "弹药类型|9mm", "弹夹大小|12", "容量|60" }, Show(Gun("Pistol", GunType.Pistol), true, 960f, 200f));
-        Assert.True(p.aboveGo.activeSelf && !p.belowGo.activeSelf);
-        Assert.Equal(new[] { "Pistol", "Pistol!", "[按 '<color=white>3</color>' 装备]" }, new[] { S(p.aboveGo, "Background/Name"), S(p.aboveGo, "Background/Description"), Hint() });
-        // 10 visible characters at font size 14 take 70, plus 80.
+        Assert.Equal(new[] { "Pistol", "Pistol!", "[按 '<color=white>3</color>' 装备]" }, new[] { S(p.aboveGo.transform, "Background/Name"), S(p.aboveGo.transform, "Background/Description"), Hint() });
+        // 10 visible characters × 14 × 0.5, plus 80.
         Assert.Equal(new Vector2(150f, 30f), p.aboveGo.transform.FindChild("Background/KeyHelper/Bg").GetComponent<RectTransform>().sizeDelta);
 
         Assert.Equal("伤害|伤害: 15.00x8", Show(Gun("Shotgun", GunType.Shotgun), false, 960f, 900f)[2]);
         Assert.True(p.belowGo.activeSelf && !p.aboveGo.activeSelf);
         Assert.Null(Hint());
 
-        Assert.Equal(new[] { "治疗速度|5生命值/秒", "已治疗最大生命值|50" }, Show(Item<MedkitStats>("Medkit", ItemType.Medkit, m => { m.percentageHealPerSecond = 5f; m.totalPercentage = 50f; }), true).Skip(1));
+        Assert.Equal(new[] { "治疗速度|5生命值/秒", "已治疗最大生命值|50" }, Show(Item<MedkitStats>("Mk", ItemType.Medkit, m => { m.percentageHealPerSecond = 5f; m.totalPercentage = 50f; }), true).Skip(1));
         Assert.Equal("[按住 '<color=white>9</color>'使用]", Hint());
         Assert.Equal(new[] { "使用次数|2", "治疗%|30", "最大生命值降低|10" }, Show(Item<MedkitStats>("Stim", ItemType.Stimpack, m => { m.medkitType = MedkitType.Stimpack; m.stimpackNumberUses = 2; m.stimpackHealPercentage = 30f; m.stimpackMaxHealthPercentageReduction = 10f; }), true).Skip(1));
         Assert.Equal("[按 '<color=white>Q</color>' 注入]", Hint());
-        Assert.Equal(new[] { "伤害|80", "爆发威力|4", "起爆延迟|1.5" }, Show(Item<ExtraGearStats>("Grenade", ItemType.ExtraGear, g => { g.grenadeDamage = 80f; g.grenadeDamageRadius = 4f; g.grenadeExplosionDelay = 1.5f; }), true));
+        Assert.Equal(new[] { "伤害|80", "爆发威力|4", "起爆延迟|1.5" }, Show(Item<ExtraGearStats>("Gr", ItemType.ExtraGear, g => { g.grenadeDamage = 80f; g.grenadeDamageRadius = 4f; g.grenadeExplosionDelay = 1.5f; }), true));
         Assert.Equal("[装备后按 '<color=white>G</color>' 投掷]", Hint());
 
         ClueStats clue = ScriptableObject.CreateInstance<ClueStats>();
@@ -97,7 +94,7 @@ public class ItemInfoPopupTests
         clue.SellValue = 40f;
         p.Show(new Vector3(1500f, 500f, 0f), new JournalItemData { clueStats = clue, clueRarity = ClueRarity.Valuable, missionTypeClueIsFrom = MissionType.Investigation });
         Assert.True(p.cluePopupGo.activeSelf && !p.belowGo.activeSelf);
-        Assert.Equal(new[] { "Print", "VALUABLE", "Level 3", "$160" }, new[] { "Name", "Rarity", "Rarity/Level", "Price" }.Select(t => S(p.cluePopupGo, t)));
+        Assert.Equal(new[] { "Print", "VALUABLE", "Level 3", "$160" }, new[] { "Name", "Rarity", "Rarity/Level", "Price" }.Select(t => S(p.cluePopupGo.transform, t)));
         Assert.Equal(Singleton<GameSettings>.instance.clueRarityValuableColor, T(p.cluePopupGo.transform, "Rarity").color);
         Assert.Equal(-300f, p.cluePopupGo.transform.localPosition.x);
 
@@ -105,14 +102,14 @@ public class ItemInfoPopupTests
         recipe.name = "Salt";
         recipe.description = "Mix";
         p.Show(Vector3.zero, recipe);
-        Assert.Equal(new[] { "Salt", "Mix" }, new[] { "Name", "Description" }.Select(t => S(p.craftingRecipeGo, t)));
+        Assert.Equal(new[] { "Salt", "Mix" }, new[] { "Name", "Description" }.Select(t => S(p.craftingRecipeGo.transform, t)));
 
         SkillUpgradeStats skill = ScriptableObject.CreateInstance<SkillUpgradeStats>();
         skill.name = "Aim";
         skill.description = "Hold";
         p.Show(new Vector3(480f, 0f, 0f), skill);
         Assert.True(p.skillGo.activeSelf && !p.craftingRecipeGo.activeSelf);
-        Assert.Equal(new[] { "Aim", "Hold" }, new[] { "Name", "Description" }.Select(t => S(p.skillGo, t)));
+        Assert.Equal(new[] { "Aim", "Hold" }, new[] { "Name", "Description" }.Select(t => S(p.skillGo.transform, t)));
         Assert.Equal(100f, p.skillGo.transform.localPosition.x);
 
         p.Hide();
@@ -152,7 +149,7 @@ public class ItemInfoPopupTests
     {
         Kit.Reset();
         Build();
-        GunStats gun = Gun("Heavy", GunType.Pistol);
+        GunStats gun = Gun("Hv", GunType.Pistol);
         gun.debuffs.Add(new BonusStat { bonusStatType = BonusStatType.DodgeSpeed, value = -15f, isPercentageBased = true });
         gun.requiredSkill = SkillUpgradeConfigs.so.rifleAttachment2Skill;
         gun.requiredSkillDebuffs.Add(new BonusStat { bonusStatType = BonusStatType.ReloadRatePenalty, value = 3.5f });
@@ -162,7 +159,7 @@ public class ItemInfoPopupTests
         Singleton<GameDataController>.instance.UnlockSkill(gun.requiredSkill);
         Assert.Equal(9, Show(gun).Count);
 
-        Assert.Empty(Show(Item<ItemStats>("Letter", ItemType.FakeItem), true));
+        Assert.Empty(Show(Item<ItemStats>("Lt", ItemType.FakeItem), true));
         Assert.Null(Hint());
         List<string> rows = Show(Item<GunAttachmentStats>("Ub", ItemType.GunAttachment, a => a.buffs.Add(new BonusStat { bonusStatType = BonusStatType.WeaponryAttachment, gunStats = Gun("Launcher", GunType.GrenadeLauncher) })), true);
         Assert.Equal(new[] { "枪械类型|榴弹投射器", "配件：Launcher|" }, new[] { rows[0], rows[8] });

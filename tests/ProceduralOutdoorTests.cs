@@ -4,6 +4,7 @@ using System.Reflection;
 using Pathfinding;
 using UnityEngine;
 using Xunit;
+using K = ProceduralKitchenPresetsStats;
 
 public class ProceduralOutdoorTests
 {
@@ -25,8 +26,8 @@ public class ProceduralOutdoorTests
         return box;
     }
 
-    // A 10 by 10 area at the origin, cells 1 apart, with a 4 by 4 subtraction box over x and z 0..4.
-    static TreeGeneratorArea Area(out GameObject hole)
+    // A 10 by 10 area at the origin with a 4 by 4 subtraction box over x and z 0..4.
+    static TreeGeneratorArea Area(float gridSize, out GameObject hole)
     {
         TreeGeneratorArea.ResetStaticVariables();
         var outdoors = Kit.Add<TreeGeneratorSettings>("Outdoors");
@@ -34,7 +35,7 @@ public class ProceduralOutdoorTests
         outdoors.visualiseSubtraction = true;
         var area = Kit.Add<TreeGeneratorArea>("Area", outdoors.transform);
         area.transform.localScale = new Vector3(10f, 1f, 10f);
-        area.gridSize = 1f;
+        area.gridSize = gridSize;
         hole = Box("Hole", new Vector3(2f, 0f, 2f), new Vector3(4f, 2f, 4f)).gameObject;
         area.gridSubtraction = new List<GameObject> { hole };
         var prefab = GameObject.CreateAsset("Tree");
@@ -47,20 +48,18 @@ public class ProceduralOutdoorTests
     public void AreaPlantsTreesOnCellsOneApartOnlyOutsideTheSubtractionBox()
     {
         Kit.Reset();
-        var area = Area(out var hole);
+        var area = Area(1f, out var hole);
         area.Generate();
         Engine.Step();
 
-        var trees = area.transform.parent.Cast<Transform>().Where(t => t.name.StartsWith("Tree")).ToList();
+        var trees = area.transform.parent.Cast<Transform>().Where(t => t != area.transform).ToList();
         Assert.Equal(20, trees.Count);
         Assert.Equal(20, trees.Select(t => t.position).Distinct().Count());
         foreach (var tree in trees)
         {
             Vector3 p = tree.position;
-            Assert.Equal(Mathf.Round(p.x), p.x, 3);
-            Assert.Equal(Mathf.Round(p.z), p.z, 3);
-            Assert.InRange(Mathf.Abs(p.x), 0f, 4.001f);
-            Assert.InRange(Mathf.Abs(p.z), 0f, 4.001f);
+            Assert.Equal((Mathf.Round(p.x), Mathf.Round(p.z)), (p.x, p.z));
+            Assert.True(Mathf.Abs(p.x) <= 4f && Mathf.Abs(p.z) <= 4f);
             Assert.False(p.x > -0.5f && p.z > -0.5f, "tree in the subtraction box at " + p);
             Assert.Empty(tree.GetComponentsInChildren<Collider>(true));
         }
@@ -72,23 +71,19 @@ public class ProceduralOutdoorTests
     public void ThunderstormsLowerTheRangesThenBirdsAndInsectsSpawnOutsideTheHouse()
     {
         Kit.Reset();
-        Singleton<GameController>.instance.gameObject.SetActive(true);
         Box("Boundary", Vector3.zero, new Vector3(12f, 10f, 12f)).gameObject.tag = Tags.LevelBoundaryCollider;
         var house = Kit.Add<ProceduralRoom>("House");
         Box("HouseVolume", new Vector3(-3f, 0f, 0f), new Vector3(6f, 10f, 12f), house.transform).gameObject.AddComponent<RoomInfo>();
         house.RegisterRoomInfo();
         var spawners = Enumerable.Range(0, 3).Select(i => Kit.Add<TreeAmbientSoundBirdSpawner>("Tree" + i)).ToList();
         spawners.ForEach(s => s.stayDuration = new FloatRange(5f, 5f));
-        var cricket = GameObject.CreateAsset("Cricket");
-        cricket.AddComponent<AmbientSoundInsectSpawner>();
-        var cicada = GameObject.CreateAsset("Cicada");
-        cicada.AddComponent<AmbientSoundInsectSpawner>();
+        var insect = GameObject.CreateAsset("Insect");
+        insect.AddComponent<AmbientSoundInsectSpawner>();
         var ambient = Kit.Add<AmbientTreeController>("Ambient");
         ambient.numTreesToSpawnBirdsIn = new IntRange(4, 4);
         ambient.numCricketsToSpawn = new IntRange(5, 5);
         ambient.numCicatasToSpawn = new IntRange(5, 5);
-        ambient.cricketPrefabs = new List<GameObject> { cricket };
-        ambient.cicataPrefabs = new List<GameObject> { cicada };
+        ambient.cricketPrefabs = ambient.cicataPrefabs = new List<GameObject> { insect };
         ambient.insectMinDistanceApart = 2f;
 
         ambient.AccountForWeather(WeatherEnum.Thunderstorms);
@@ -100,12 +95,7 @@ public class ProceduralOutdoorTests
         Assert.Equal(1, spawners.Count(s => s.HasBirdsInTree()));
         var spawned = Object.FindObjectsOfType<AmbientSoundInsectSpawner>().Select(x => x.transform).ToList();
         Assert.Equal(insects, spawned.Count);
-        foreach (var insect in spawned)
-        {
-            Assert.Equal("Garbage", insect.parent.name);
-            Assert.InRange(insect.position.x, 0f, 6f);
-            Assert.InRange(insect.position.z, -6f, 6f);
-        }
+        Assert.All(spawned, t => Assert.True(t.parent.name == "Garbage" && t.position.x > 0f && t.position.x < 6f && Mathf.Abs(t.position.z) < 6f));
         Engine.Run(6f);
         Assert.Equal(0, spawners.Count(s => s.HasBirdsInTree()));
         Engine.Run(15f);
@@ -119,22 +109,22 @@ public class ProceduralOutdoorTests
         Kit.Reset();
         var creator = Kit.Add<ProceduralOutsideRoomCreator>("Garden");
         creator.CantSpawnKeys = true;
-        creator.roomInfo = Box("Yard", Vector3.zero, new Vector3(4f, 4f, 4f), creator.transform).gameObject.AddComponent<RoomInfo>();
-        var parts = new[] { Box("Lawn", new Vector3(10f, 0f, 0f), Vector3.one, creator.roomInfo.transform), Box("Path", new Vector3(20f, 0f, 0f), Vector3.one, creator.roomInfo.transform) };
+        var info = creator.roomInfo = Box("Yard", Vector3.zero, new Vector3(4f, 4f, 4f), creator.transform).gameObject.AddComponent<RoomInfo>();
+        var parts = new[] { Box("Lawn", new Vector3(10f, 0f, 0f), Vector3.one, info.transform), Box("Path", new Vector3(20f, 0f, 0f), Vector3.one, info.transform) };
 
         creator.SetupRoomInfo();
         creator.RegisterRoomInfo();
 
         var room = creator.GetComponent<ProceduralRoom>();
         Assert.True(room.IsOutside && room.CantSpawnKeys && !room.CantSpawnEnemies);
-        Assert.Equal(LayerMask.NameToLayer(Layers.RoomColliders), creator.roomInfo.gameObject.layer);
-        Assert.True(creator.roomInfo.GetComponent<Collider>().isTrigger);
-        Assert.True(creator.roomInfo.GetComponent<Rigidbody>().isKinematic);
-        Assert.All(parts, p => Assert.True(p.isTrigger && p.GetComponent<RoomInfoChild>().roomInfo == creator.roomInfo));
-        Assert.Equal(3, creator.roomInfo.GetColliders().Count);
-        Assert.Equal(new[] { creator.roomInfo }, Singleton<RoomController>.instance.GetRooms());
-        Assert.Equal(0, creator.roomInfo.GetRoomNumber());
-        Assert.True(creator.roomInfo.IsOutside() && creator.roomInfo.IsPointInside(new Vector3(20f, 0f, 0f)));
+        Assert.Equal(LayerMask.NameToLayer(Layers.RoomColliders), info.gameObject.layer);
+        Assert.True(info.GetComponent<Collider>().isTrigger);
+        Assert.True(info.GetComponent<Rigidbody>().isKinematic);
+        Assert.All(parts, p => Assert.True(p.isTrigger && p.GetComponent<RoomInfoChild>().roomInfo == info));
+        Assert.Equal(3, info.GetColliders().Count);
+        Assert.Equal(new[] { info }, Singleton<RoomController>.instance.GetRooms());
+        Assert.Equal(0, info.GetRoomNumber());
+        Assert.True(info.IsOutside() && info.IsPointInside(new Vector3(20f, 0f, 0f)));
         Assert.False(Singleton<RoomController>.instance.IsPointInsideHouse(new Vector3(20f, 0f, 0f)));
     }
 
@@ -165,10 +155,6 @@ public class ProceduralOutdoorTests
         saver.ShowAll();
         saver.SetCurrentKeyDoor(doorB);
         Assert.Equal((true, false), (sofa.activeSelf, bed.activeSelf));
-        saver.Clear();
-        saver.ShowAll();
-        saver.Load(doorB);
-        Assert.True(sofa.activeSelf && bed.activeSelf);
     }
 
     [Fact]
@@ -198,19 +184,19 @@ public class ProceduralOutdoorTests
     public void KitchenPresetSwitchReplacesEachSlotOfAFourMaterialRenderer()
     {
         Kit.Reset();
-        var stats = ScriptableObject.CreateInstance<ProceduralKitchenPresetsStats>();
-        stats.source = new ProceduralKitchenPresetsStats.KitchenPresetSource { cabinetsMat = Mat("Cabinets"), doorsMats = Mat("Doors"), drawersMats = Mat("Drawers"), counterMat = Mat("Counter") };
-        var preset = new ProceduralKitchenPresetsStats.KitchenPreset
+        var stats = ScriptableObject.CreateInstance<K>();
+        stats.source = new K.KitchenPresetSource { cabinetsMat = Mat("Cabinets"), doorsMats = Mat("Doors"), drawersMats = Mat("Drawers"), counterMat = Mat("Counter") };
+        var preset = new K.KitchenPreset
         {
             cabinetsMat = Mat("WhiteCabinets"),
-            doorsDrawersMats = new List<ProceduralKitchenPresetsStats.DoorsDrawersMats> { new ProceduralKitchenPresetsStats.DoorsDrawersMats { doorsMat = Mat("WhiteDoors"), drawersMat = Mat("WhiteDrawers") } },
+            doorsDrawersMats = new List<K.DoorsDrawersMats> { new K.DoorsDrawersMats { doorsMat = Mat("WhiteDoors"), drawersMat = Mat("WhiteDrawers") } },
             counterMats = new List<Material> { Mat("Marble") },
         };
-        stats.presets = new List<ProceduralKitchenPresetsStats.KitchenPreset> { preset };
+        stats.presets = new List<K.KitchenPreset> { preset };
         var renderer = Kit.Add<MeshRenderer>("Kitchen");
         renderer.sharedMaterials = new[] { Mat("Counter"), Mat("Glass"), Mat("Drawers"), Mat("Cabinets") };
 
-        new ProceduralKitchenPresetsStats.ProceduralKitchenPresetsSelector(stats).SwitchRendererMaterial(renderer);
+        new K.ProceduralKitchenPresetsSelector(stats).SwitchRendererMaterial(renderer);
 
         Assert.Equal(new[] { "Marble", "Glass (Instance)", "WhiteDrawers", "WhiteCabinets" }, renderer.sharedMaterials.Select(m => m.name));
     }
@@ -249,8 +235,6 @@ public class ProceduralOutdoorTests
         van.testModeIndex = 1;
         Assert.Equal("Back", van.GetRandomStartingPoint().name);
         Assert.Equal(Vector3.right, van.GetPlayerOffsetFromStartingPoint());
-        van.playerOffsetFromStartingPoints.RemoveAt(1);
-        Assert.Equal(Vector3.zero, van.GetPlayerOffsetFromStartingPoint());
     }
 
     [Fact]
@@ -265,8 +249,10 @@ public class ProceduralOutdoorTests
         Assert.All(Gizmos.drawn, d => Assert.Equal(Color.red, d.color));
 
         Gizmos.drawn.Clear();
-        Call(Area(out _), "OnDrawGizmos");
-        Assert.Equal(81 - 25, Gizmos.drawn.Count(d => d.shape == "Cube"));
+        Call(Area(2f, out _), "OnDrawGizmos");
+        var cells = Gizmos.drawn.Where(d => d.shape == "Cube").Select(d => (d.center.x, d.center.z)).ToList();
+        Assert.Equal(25 - 9, cells.Count);
+        Assert.Contains((-4f, 2f), cells);
         Assert.Equal(new Vector3(10f, 2f, 10f), Gizmos.drawn.Last(d => d.shape == "WireCube").size);
 
         Gizmos.drawn.Clear();

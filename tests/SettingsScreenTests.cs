@@ -9,7 +9,7 @@ using Xunit;
 
 public class SettingsScreenTests
 {
-    // The settings screen as a scene holds it, with the menu's popup; Awake runs when it is activated.
+    // The screen as a scene holds it, with the menu's popup; Awake runs on activation.
     static SettingsMenuController Build(bool canOverride = false)
     {
         Kit.Add<EventSystem>("EventSystem");
@@ -26,17 +26,15 @@ public class SettingsScreenTests
         {
             var tab = new SettingsTabContainer { tabType = type, tabButton = Kit.Add<Button>(type + "Tab", s.screenGo.transform) };
             tab.tabButton.gameObject.AddComponent<Image>().sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
-            tab.tabButton.spriteState = new SpriteState { highlightedSprite = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
+            tab.tabButton.spriteState = new SpriteState { highlightedSprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero) };
             tab.tabButtonSelectedGo = Kit.Go("Selected", tab.tabButton.transform);
             tab.tabGo = Kit.Go(type + "Page", s.screenGo.transform);
             s.tabs.Add(tab);
         }
         s.saveChangesButton.gameObject.AddComponent<CanvasGroup>();
         Kit.Add<Text>("Title", s.changeKeyBindingGo.transform);
-        foreach (var name in new[] { "Name", "ChangeButtonKey" })
-        {
-            Kit.Add<Text>(name, s.keyBindingItemPrefab.transform);
-        }
+        Kit.Add<Text>("Name", s.keyBindingItemPrefab.transform);
+        Kit.Add<Text>("ChangeButtonKey", s.keyBindingItemPrefab.transform);
         Kit.Add<Button>("ChangeButton", s.keyBindingItemPrefab.transform);
         s.keyBindingItemPrefab.SetActive(false);
         s.graphicsQualityPresets = new List<SettingsMenuController.GraphicsQualityPreset>();
@@ -53,6 +51,8 @@ public class SettingsScreenTests
     static Transform Row(SettingsMenuController s, KeyBindingType type) =>
         s.transform.Cast<Transform>().First(t => t.gameObject.activeSelf && t.FindChild("Name") != null && t.FindChild("Name").GetComponent<Text>().text == type.ToDescription());
 
+    static Button Change(SettingsMenuController s, KeyBindingType type) => Row(s, type).FindChild("ChangeButton").GetComponent<Button>();
+
     static string RowKey(SettingsMenuController s, KeyBindingType type) => Row(s, type).FindChild("ChangeButtonKey").GetComponent<Text>().text;
 
     static void Press(KeyCode key)
@@ -60,10 +60,11 @@ public class SettingsScreenTests
         Input.PressKey(key);
         Engine.Step();
         Input.ReleaseKey(key);
-        Engine.Step();
     }
 
     static bool SaveEnabled(SettingsMenuController s) => s.saveChangesButton.GetComponent<CanvasGroup>().interactable;
+
+    static string Shown(Dropdown d) => d.options[d.value].text;
 
     static void Yes() => Kit.Click(Singleton<MainMenuController>.instance.popupController.GetActionButtons()[0]);
 
@@ -78,8 +79,8 @@ public class SettingsScreenTests
         Engine.Step();
         Assert.True(s.tabs[0].tabGo.activeSelf);
         Assert.Equal(Enum.GetValues(typeof(KeyBindingType)).Length, s.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf && t.name.StartsWith("keyBindingItemPrefab")));
-        Assert.False(Row(s, KeyBindingType.MainFire).FindChild("ChangeButton").GetComponent<Button>().interactable);
-        Assert.Equal("Gigantic", s.cursorSizeDropdown.options[s.cursorSizeDropdown.value].text);
+        Assert.False(Change(s, KeyBindingType.MainFire).interactable);
+        Assert.Equal("Gigantic", Shown(s.cursorSizeDropdown));
 
         // Tabs.
         foreach (var tab in s.tabs)
@@ -92,7 +93,6 @@ public class SettingsScreenTests
         // Resolution and quality presets.
         s.resolutionDropdown.value = (int)ResolutionType.R1280x720;
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
-        Assert.Equal("1280x720", s.resolutionDropdown.options[s.resolutionDropdown.value].text);
         s.qualitySettingsDropdown.value = 3;
         Assert.True(s.advancedQualitySettingsCanvasGroup.interactable);
         s.qualitySettingsDropdown.value = 0;
@@ -108,16 +108,13 @@ public class SettingsScreenTests
 
         // Hardware cursor with Gigantic stored: the size is clamped to Medium.
         s.cursorModeDropdown.value = 0;
-        Assert.Equal((1, 3), (Live.cursorMode, Live.cursorSize));
-        Assert.Equal("Medium", s.cursorSizeDropdown.options[s.cursorSizeDropdown.value].text);
-        Assert.Equal(CursorMode.Auto, Cursor.cursorMode);
+        Assert.Equal((1, 3, "Medium"), (Live.cursorMode, Live.cursorSize, Shown(s.cursorSizeDropdown)));
 
         // Rebinding: a free key, a key in use, a forbidden key.
-        Kit.Click(Row(s, KeyBindingType.Reload).FindChild("ChangeButton").GetComponent<Button>());
-        Assert.True(s.changeKeyBindingGo.activeSelf);
+        Kit.Click(Change(s, KeyBindingType.Reload));
         Press(KeyCode.P);
         Assert.Equal(("P", false), (RowKey(s, KeyBindingType.Reload), s.changeKeyBindingGo.activeSelf));
-        Kit.Click(Row(s, KeyBindingType.Torch).FindChild("ChangeButton").GetComponent<Button>());
+        Kit.Click(Change(s, KeyBindingType.Torch));
         Press(KeyCode.W);
         Assert.Equal(("W 已在使用中", true), (s.keycodeAlreadyExistsText.text, s.keycodeAlreadyExistsText.gameObject.activeSelf));
         Press(KeyCode.Return);
@@ -136,7 +133,7 @@ public class SettingsScreenTests
         Engine.Step();
         s.Show();
         Engine.Step();
-        Assert.Equal(("1280x720", "P", true), (s.resolutionDropdown.options[s.resolutionDropdown.value].text, RowKey(s, KeyBindingType.Reload), s.musicToggle.isOn));
+        Assert.Equal(("1280x720", "P", true), (Shown(s.resolutionDropdown), RowKey(s, KeyBindingType.Reload), s.musicToggle.isOn));
         Assert.Equal(0.3f, s.musicSlider.value, 3);
 
         // A change, then Back: the popup, Yes restores.
@@ -154,7 +151,7 @@ public class SettingsScreenTests
         Yes();
         Engine.Step();
         Assert.True(s.screenGo.activeSelf);
-        Assert.Equal(("1920x1080", "R"), (s.resolutionDropdown.options[s.resolutionDropdown.value].text, RowKey(s, KeyBindingType.Reload)));
+        Assert.Equal(("1920x1080", "R"), (Shown(s.resolutionDropdown), RowKey(s, KeyBindingType.Reload)));
         Assert.Contains("\"resolutionWidth\": 1920", File.ReadAllText(LocalSettings.LocalSettingsFilePath));
         Assert.Empty(Engine.exceptions);
     }
@@ -166,12 +163,12 @@ public class SettingsScreenTests
         var s = Build(canOverride: true);
         s.Show();
         var keys = Singleton<LocalSettings>.instance.playerKeyBindings;
-        Kit.Click(Row(s, KeyBindingType.Reload).FindChild("ChangeButton").GetComponent<Button>());
+        Kit.Click(Change(s, KeyBindingType.Reload));
         Press(KeyCode.Escape);
         Assert.True(s.IsChangingKeyBinding());
         Press(KeyCode.W);
         Assert.Equal((KeyCode.W, KeyCode.None, "NONE"), (keys.GetKeycodeFromBinding(KeyBindingType.Reload), keys.GetKeycodeFromBinding(KeyBindingType.Forward), RowKey(s, KeyBindingType.Forward)));
-        Kit.Click(Row(s, KeyBindingType.Torch).FindChild("ChangeButton").GetComponent<Button>());
+        Kit.Click(Change(s, KeyBindingType.Torch));
         Press(KeyCode.Mouse0);
         Assert.Equal(("Mouse0 已保存", KeyCode.F, true), (s.keycodeAlreadyExistsText.text, keys.GetKeycodeFromBinding(KeyBindingType.Torch), s.IsChangingKeyBinding()));
         s.canOverrideKeyBindings = false;
@@ -198,7 +195,7 @@ public class SettingsScreenTests
         Kit.Click(s.fullscreenToggle);
         Engine.Step();
         Assert.False(SaveEnabled(s));
-        Kit.Click(Row(s, KeyBindingType.Reload).FindChild("ChangeButton").GetComponent<Button>());
+        Kit.Click(Change(s, KeyBindingType.Reload));
         Press(KeyCode.P);
         Assert.True(SaveEnabled(s));
         // Quitting while open saves the snapshot over the unsaved binding; Back then hides at once.

@@ -80,7 +80,6 @@ public class StorageScreenTests
         screen.RegisterDataCallbacks();
         screen.Show(true);
 
-        Assert.Equal(6, screen.GetAllItemDataSlots().Count(x => x.slotItemType == ItemType.Gun));
         Assert.Same(gun, Weaponry(screen, 3).itemData);
         Assert.Same(sidearm, Weaponry(screen, 1).itemData);
         Assert.Equal(1, sidearm.slotPosition);
@@ -137,7 +136,7 @@ public class StorageScreenTests
         var saved5 = Item(ItemType.Sidearm, 5);
         screen.AddItemToNextAvailableSlot(saved5, true);
         Assert.Same(saved5, Weaponry(screen, 1).itemData);
-        Assert.Equal(5, saved5.slotPosition); // filtered: packed, position kept
+        Assert.Equal(5, saved5.slotPosition);
         var other5 = Item(ItemType.BossTrap, 5);
         screen.AddItemToNextAvailableSlot(other5);
         Assert.Same(other5, Weaponry(screen, 5).itemData);

@@ -27,7 +27,7 @@ public class BonusStat
     /// <summary>
     /// The minion a SpecificMinion bonus acts against; None means every minion.
     /// </summary>
-    public EnemyMinionType minionType;
+    public EnemyMinionType minionType = EnemyMinionType.None;
 
     /// <summary>
     /// The bonus acts against the boss (boss weaknesses).

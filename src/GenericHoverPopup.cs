@@ -20,14 +20,6 @@ public class GenericHoverPopup : MonoBehaviour, IPointerEnterHandler, IPointerEx
         return popupGo != null && popupGo.activeSelf;
     }
 
-    /// <summary>
-    /// The text the popup shows (null before the first hover).
-    /// </summary>
-    public Text GetPopupText()
-    {
-        return popupText;
-    }
-
     public void OnPointerEnter(PointerEventData eventData)
     {
         Show();

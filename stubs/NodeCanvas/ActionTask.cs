@@ -53,16 +53,5 @@ namespace NodeCanvas.Framework
             OnExecute();
             return null;
         }
-
-        /// <summary>Stand-in only: stops a running task, calling OnStop.</summary>
-        public void Stop()
-        {
-            if (!isRunning)
-            {
-                return;
-            }
-            isRunning = false;
-            OnStop();
-        }
     }
 }

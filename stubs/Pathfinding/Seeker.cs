@@ -22,9 +22,6 @@ namespace Pathfinding
             lastTargets = endPoints;
             lastPathsForAll = pathsForAll;
             MultiTargetPath path = new MultiTargetPath();
-            path.startPoint = start;
-            path.targetPoints = endPoints;
-            path.pathsForAll = pathsForAll;
             return path;
         }
     }

@@ -23,14 +23,5 @@ namespace UnityEngine
                 return path;
             }
         }
-
-        /// <summary>Always true: the stand-in only ever runs the game as a player.</summary>
-        public static bool isPlaying => true;
-
-        /// <summary>Ends the game: every live behaviour gets OnApplicationQuit (through Engine.Quit).</summary>
-        public static void Quit()
-        {
-            Engine.Quit();
-        }
     }
 }

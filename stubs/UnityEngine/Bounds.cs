@@ -19,22 +19,10 @@ namespace UnityEngine
             m_Extents = size * 0.5f;
         }
 
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
         public Vector3 size
         {
             get { return m_Extents * 2f; }
             set { m_Extents = value * 0.5f; }
-        }
-
-        public Vector3 extents
-        {
-            get { return m_Extents; }
-            set { m_Extents = value; }
         }
 
         public Vector3 min
@@ -66,16 +54,6 @@ namespace UnityEngine
             Encapsulate(bounds.max);
         }
 
-        public void Expand(float amount)
-        {
-            m_Extents += new Vector3(amount, amount, amount) * 0.5f;
-        }
-
-        public void Expand(Vector3 amount)
-        {
-            m_Extents += amount * 0.5f;
-        }
-
         /// <summary>True when the point is inside or on the surface.</summary>
         public bool Contains(Vector3 point)
         {
@@ -96,57 +74,6 @@ namespace UnityEngine
             Vector3 lo = min, hi = max;
             return new Vector3(Mathf.Clamp(point.x, lo.x, hi.x), Mathf.Clamp(point.y, lo.y, hi.y), Mathf.Clamp(point.z, lo.z, hi.z));
         }
-
-        public float SqrDistance(Vector3 point) => (ClosestPoint(point) - point).sqrMagnitude;
-
-        public bool IntersectRay(Ray ray)
-        {
-            float distance;
-            return IntersectRay(ray, out distance);
-        }
-
-        /// <summary>
-        /// Slab test. <paramref name="distance"/> is the distance along the ray to the entry point,
-        /// negative when the ray starts inside the box.
-        /// </summary>
-        public bool IntersectRay(Ray ray, out float distance)
-        {
-            Vector3 lo = min, hi = max;
-            float tMin = float.NegativeInfinity;
-            float tMax = float.PositiveInfinity;
-            for (int i = 0; i < 3; i++)
-            {
-                float origin = ray.origin[i];
-                float direction = ray.direction[i];
-                if (Math.Abs(direction) < 1e-12f)
-                {
-                    if (origin < lo[i] || origin > hi[i])
-                    {
-                        distance = 0f;
-                        return false;
-                    }
-                    continue;
-                }
-                float t1 = (lo[i] - origin) / direction;
-                float t2 = (hi[i] - origin) / direction;
-                if (t1 > t2)
-                {
-                    float t = t1; t1 = t2; t2 = t;
-                }
-                tMin = Math.Max(tMin, t1);
-                tMax = Math.Min(tMax, t2);
-            }
-            if (tMax < tMin || tMax < 0f)
-            {
-                distance = 0f;
-                return false;
-            }
-            distance = tMin;
-            return true;
-        }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs) => lhs.center == rhs.center && lhs.extents == rhs.extents;
-        public static bool operator !=(Bounds lhs, Bounds rhs) => !(lhs == rhs);
 
         public bool Equals(Bounds other) => m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents);
         public override bool Equals(object other) => other is Bounds b && Equals(b);

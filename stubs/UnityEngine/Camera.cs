@@ -13,21 +13,5 @@ namespace UnityEngine
             get { return m_TargetTexture; }
             set { m_TargetTexture = value; }
         }
-
-        /// <summary>The first enabled camera on an active object tagged "MainCamera", or null.</summary>
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera camera in FindObjectsOfType<Camera>())
-                {
-                    if (camera.isActiveAndEnabled && camera.CompareTag("MainCamera"))
-                    {
-                        return camera;
-                    }
-                }
-                return null;
-            }
-        }
     }
 }

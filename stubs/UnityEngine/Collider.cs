@@ -53,7 +53,6 @@ namespace UnityEngine
             hitInfo.point = ray.origin + ray.direction * distance;
             hitInfo.normal = normal;
             hitInfo.distance = distance;
-            hitInfo.m_Collider = this;
             return true;
         }
 
@@ -95,12 +94,6 @@ namespace UnityEngine
         [SerializeField] private Vector3 m_Center = Vector3.zero;
         [SerializeField] private Vector3 m_Size = Vector3.one;
 
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
         public Vector3 size
         {
             get { return m_Size; }
@@ -130,12 +123,6 @@ namespace UnityEngine
     {
         [SerializeField] private Vector3 m_Center = Vector3.zero;
         [SerializeField] private float m_Radius = 0.5f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public float radius
         {
@@ -183,24 +170,6 @@ namespace UnityEngine
         [SerializeField] private Vector3 m_Center = Vector3.zero;
         [SerializeField] private float m_Radius = 0.5f;
         [SerializeField] private float m_Height = 2f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = value; }
-        }
-
-        public float height
-        {
-            get { return m_Height; }
-            set { m_Height = value; }
-        }
 
         public override Bounds bounds
         {

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine); not part of the game.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -72,23 +71,5 @@ namespace UnityEngine
         }
 
         public override void Reset() { m_WaitUntil = -1; }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-
-        public override bool keepWaiting { get { return m_Predicate(); } }
     }
 }

@@ -7,9 +7,6 @@ namespace UnityEngine
     /// </summary>
     public static class Cursor
     {
-        public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; } = CursorLockMode.None;
-
         /// <summary>Stand-in only: the texture last set, or null for the system cursor.</summary>
         public static Texture2D texture { get; private set; }
         /// <summary>Stand-in only: the hotspot last set.</summary>

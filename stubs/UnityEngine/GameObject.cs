@@ -121,10 +121,8 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return null;
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (var t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (t != null && t != componentType && GetComponent(t) == null) AddComponent(t);
-                }
+                var t = req.m_Type0;
+                if (t != null && t != componentType && GetComponent(t) == null) AddComponent(t);
             }
             if (componentType == typeof(RectTransform))
             {
@@ -187,31 +185,11 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            var list = new List<Component>();
-            foreach (var c in m_Components)
-            {
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            }
-            return list.ToArray();
-        }
-
         /// <summary>This object first, then its children depth first; inactive objects only with includeInactive.</summary>
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            foreach (var go in Subtree(includeInactive))
-            {
-                var c = go.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -240,30 +218,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                var go = t.m_GameObject;
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                var c = go.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                var go = t.m_GameObject;
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                list.AddRange(go.GetComponents<T>());
-            }
-            return list.ToArray();
-        }
-
         /// <summary>This object and every descendant, depth first (skipping inactive branches unless includeInactive).</summary>
         internal List<GameObject> Subtree(bool includeInactive)
         {
@@ -282,10 +236,6 @@ namespace UnityEngine
         // ---- messages ----
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         /// <summary>Calls the method of that name on every MonoBehaviour of this active object (disabled ones too).</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -331,8 +281,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {

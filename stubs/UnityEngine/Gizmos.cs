@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// Editor drawing aids. Nothing is drawn: each Draw* call is added to the stand-in-only
-    /// <see cref="drawn"/> list with the current <see cref="color"/> and <see cref="matrix"/>.
+    /// <see cref="drawn"/> list with the current <see cref="color"/>.
     /// </summary>
     public static class Gizmos
     {
@@ -20,7 +20,6 @@ namespace UnityEngine
             public Vector3 size;
             public float radius;
             public Color color;
-            public Matrix4x4 matrix;
 
             public Vector3 from => center;
             public Vector3 to => size;
@@ -42,7 +41,7 @@ namespace UnityEngine
 
         private static void Record(string shape, Vector3 center, Vector3 size, float radius)
         {
-            drawn.Add(new Drawing { shape = shape, center = center, size = size, radius = radius, color = color, matrix = matrix });
+            drawn.Add(new Drawing { shape = shape, center = center, size = size, radius = radius, color = color });
         }
 
         /// <summary>Called by Engine.Reset: forgets what was drawn; colour white, matrix identity.</summary>

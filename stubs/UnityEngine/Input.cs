@@ -13,57 +13,14 @@ namespace UnityEngine
     {
         private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> pressedThisFrame = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> releasedThisFrame = new HashSet<KeyCode>();
         private static Vector3 currentMousePosition;
-        private static Vector3 mousePositionLastFrame;
 
         /// <summary>Pointer position in screen pixels, (0, 0) at the bottom left.</summary>
         public static Vector3 mousePosition => currentMousePosition;
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => pressedThisFrame.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => releasedThisFrame.Contains(key);
 
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => pressedThisFrame.Count > 0;
-
-        /// <summary>
-        /// Unity's default axes: "Horizontal" and "Vertical" from the A/D, W/S and arrow keys (-1, 0
-        /// or 1); "Mouse X" and "Mouse Y" from the pointer's movement since the last frame.
-        /// Other axes read 0.
-        /// </summary>
-        public static float GetAxis(string axisName)
-        {
-            switch (axisName)
-            {
-                case "Horizontal":
-                    return KeyAxis(KeyCode.A, KeyCode.LeftArrow, KeyCode.D, KeyCode.RightArrow);
-                case "Vertical":
-                    return KeyAxis(KeyCode.S, KeyCode.DownArrow, KeyCode.W, KeyCode.UpArrow);
-                case "Mouse X":
-                    return (currentMousePosition.x - mousePositionLastFrame.x) * 0.1f;
-                case "Mouse Y":
-                    return (currentMousePosition.y - mousePositionLastFrame.y) * 0.1f;
-                default:
-                    return 0f;
-            }
-        }
-
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-
-        private static float KeyAxis(KeyCode negative, KeyCode negativeAlt, KeyCode positive, KeyCode positiveAlt)
-        {
-            float value = 0f;
-            if (GetKey(negative) || GetKey(negativeAlt)) value -= 1f;
-            if (GetKey(positive) || GetKey(positiveAlt)) value += 1f;
-            return value;
-        }
-
-        /// <summary>Stand-in only: presses a key (or mouse button); GetKeyDown is true during the next frame, GetKey until ReleaseKey.</summary>
+        /// <summary>Stand-in only: presses a key (or mouse button); GetKeyDown is true during the next frame.</summary>
         public static void PressKey(KeyCode key)
         {
             if (held.Add(key))
@@ -72,13 +29,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Stand-in only: releases a held key; GetKeyUp is true during the next frame.</summary>
+        /// <summary>Stand-in only: releases a held key.</summary>
         public static void ReleaseKey(KeyCode key)
         {
-            if (held.Remove(key))
-            {
-                releasedThisFrame.Add(key);
-            }
+            held.Remove(key);
         }
 
         /// <summary>Stand-in only: moves the pointer.</summary>
@@ -91,8 +45,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             pressedThisFrame.Clear();
-            releasedThisFrame.Clear();
-            mousePositionLastFrame = currentMousePosition;
         }
 
         /// <summary>Called by Engine.Reset: no key held, pointer at (0, 0).</summary>
@@ -100,9 +52,7 @@ namespace UnityEngine
         {
             held.Clear();
             pressedThisFrame.Clear();
-            releasedThisFrame.Clear();
             currentMousePosition = Vector3.zero;
-            mousePositionLastFrame = Vector3.zero;
         }
     }
 }

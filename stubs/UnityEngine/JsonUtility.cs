@@ -23,8 +23,6 @@ namespace UnityEngine
         private static readonly JsonSerializerOptions pretty = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, WriteIndented = true, IndentSize = 4 };
         private const int MaxDepth = 10;
 
-        public static string ToJson(object obj) => ToJson(obj, false);
-
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null)
@@ -49,15 +47,6 @@ namespace UnityEngine
             }
             object target = Activator.CreateInstance(type, true);
             return ReadObject(JsonNode.Parse(json) as JsonObject, target);
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null)
-            {
-                return;
-            }
-            ReadObject(JsonNode.Parse(json) as JsonObject, objectToOverwrite);
         }
 
         /// <summary>The serialized fields of a type, base class fields first; for Unity objects only the game's own fields.</summary>

@@ -21,18 +21,6 @@ namespace UnityEngine
             s_Names[5] = "UI";
         }
 
-        [SerializeField] private int m_Mask;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
-
         /// <summary>The layer's index; a new name gets the next free index from 8 (-1 when all are taken or the name is empty).</summary>
         public static int NameToLayer(string layerName)
         {
@@ -48,11 +36,6 @@ namespace UnityEngine
                 }
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
         }
 
         public static int GetMask(params string[] layerNames)

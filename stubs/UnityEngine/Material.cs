@@ -22,22 +22,10 @@ namespace UnityEngine
             m_MainTexture = source.m_MainTexture;
         }
 
-        public Shader shader
-        {
-            get { return m_Shader; }
-            set { m_Shader = value; }
-        }
-
         public Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
-        }
-
-        public Texture mainTexture
-        {
-            get { return m_MainTexture; }
-            set { m_MainTexture = value; }
         }
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         public float m20, m21, m22, m23;
         public float m30, m31, m32, m33;
 
-        public static Matrix4x4 zero => new Matrix4x4();
-
         public static Matrix4x4 identity
         {
             get
@@ -107,103 +105,6 @@ namespace UnityEngine
             }
             return r;
         }
-
-        /// <summary>Transforms a point, with the projective divide.</summary>
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            Vector3 r = MultiplyPoint3x4(point);
-            float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            if (w != 0f && w != 1f)
-            {
-                r /= w;
-            }
-            return r;
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 point)
-        {
-            return new Vector3(
-                m00 * point.x + m01 * point.y + m02 * point.z + m03,
-                m10 * point.x + m11 * point.y + m12 * point.z + m13,
-                m20 * point.x + m21 * point.y + m22 * point.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 vector)
-        {
-            return new Vector3(
-                m00 * vector.x + m01 * vector.y + m02 * vector.z,
-                m10 * vector.x + m11 * vector.y + m12 * vector.z,
-                m20 * vector.x + m21 * vector.y + m22 * vector.z);
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 r = new Matrix4x4();
-                for (int i = 0; i < 4; i++)
-                {
-                    for (int j = 0; j < 4; j++)
-                    {
-                        r[i, j] = this[j, i];
-                    }
-                }
-                return r;
-            }
-        }
-
-        /// <summary>The inverse by Gauss-Jordan elimination; the zero matrix when singular, as in Unity.</summary>
-        public Matrix4x4 inverse
-        {
-            get
-            {
-                double[,] a = new double[4, 8];
-                for (int i = 0; i < 4; i++)
-                {
-                    for (int j = 0; j < 4; j++)
-                    {
-                        a[i, j] = this[i, j];
-                    }
-                    a[i, i + 4] = 1.0;
-                }
-                for (int col = 0; col < 4; col++)
-                {
-                    int pivot = col;
-                    for (int row = col + 1; row < 4; row++)
-                    {
-                        if (Math.Abs(a[row, col]) > Math.Abs(a[pivot, col])) pivot = row;
-                    }
-                    if (Math.Abs(a[pivot, col]) < 1e-12)
-                    {
-                        return zero;
-                    }
-                    for (int j = 0; j < 8; j++)
-                    {
-                        double t = a[col, j]; a[col, j] = a[pivot, j]; a[pivot, j] = t;
-                    }
-                    double p = a[col, col];
-                    for (int j = 0; j < 8; j++) a[col, j] /= p;
-                    for (int row = 0; row < 4; row++)
-                    {
-                        if (row == col) continue;
-                        double f = a[row, col];
-                        for (int j = 0; j < 8; j++) a[row, j] -= f * a[col, j];
-                    }
-                }
-                Matrix4x4 r = new Matrix4x4();
-                for (int i = 0; i < 4; i++)
-                {
-                    for (int j = 0; j < 4; j++)
-                    {
-                        r[i, j] = (float)a[i, j + 4];
-                    }
-                }
-                return r;
-            }
-        }
-
-        public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) => lhs.Equals(rhs);
-        public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) => !lhs.Equals(rhs);
 
         public bool Equals(Matrix4x4 other)
         {

@@ -30,18 +30,5 @@ namespace UnityEngine
         {
             if (routine != null && ReferenceEquals(routine.m_Owner, this)) Engine.StopCoroutine(routine);
         }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (routine == null) return;
-            foreach (var c in Engine.s_Coroutines.ToArray())
-            {
-                if (ReferenceEquals(c.m_Owner, this) && c.m_Routine == routine) Engine.StopCoroutine(c);
-            }
-        }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-        public static void print(object message) { Console.WriteLine(message); }
     }
 }

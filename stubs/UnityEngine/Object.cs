@@ -32,8 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID() { return m_InstanceID; }
-
         /// <summary>Instantiate of a plain asset (material, sprite...): a field-by-field copy with its own identity.</summary>
         internal Object ShallowCopy()
         {
@@ -70,25 +68,6 @@ namespace UnityEngine
 
         // ---- creation ----
 
-        public static Object Instantiate(Object original) { return Instantiate<Object>(original); }
-
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate<Object>(original, parent); }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Instantiate<Object>(original, parent, instantiateInWorldSpace);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Instantiate<Object>(original, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Instantiate<Object>(original, position, rotation, parent);
-        }
-
         /// <summary>Copies the object (a GameObject with its whole tree, or the tree of a component); the copy keeps the original's world position.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -99,11 +78,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return (T)Cloner.Instantiate(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Instantiate(original, parent, worldPositionStays, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -160,8 +134,6 @@ namespace UnityEngine
             var found = FindAll(type, false, true);
             return found.Count > 0 ? found[0] : null;
         }
-
-        public static Object[] FindObjectsOfType(Type type) { return FindAll(type, false, false).ToArray(); }
 
         static List<Object> FindAll(Type type, bool includeInactive, bool firstOnly)
         {

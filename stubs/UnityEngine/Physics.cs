@@ -17,8 +17,6 @@ namespace UnityEngine
     /// </summary>
     public class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = -1;
 
         /// <summary>Whether queries with QueryTriggerInteraction.UseGlobal hit triggers.</summary>
@@ -42,32 +40,6 @@ namespace UnityEngine
                 }
             }
             return result.ToArray();
-        }
-
-        /// <summary>The nearest live collider in the mask that the ray enters within maxDistance.</summary>
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            hitInfo = new RaycastHit();
-            bool hit = false;
-            foreach (var c in Query(layerMask, queryTriggerInteraction))
-            {
-                if (c.Raycast(ray, out var h, maxDistance) && (!hit || h.distance < hitInfo.distance))
-                {
-                    hitInfo = h;
-                    hit = true;
-                }
-            }
-            return hit;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, queryTriggerInteraction);
         }
 
         static List<Collider> LiveColliders()

@@ -55,37 +55,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        /// <summary>A point inside or on a circle of radius 1.</summary>
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
-        }
-
-        /// <summary>A point on the surface of a sphere of radius 1.</summary>
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = insideUnitSphere;
-                    if (p.sqrMagnitude > 1e-6f)
-                    {
-                        return p.normalized;
-                    }
-                }
-            }
-        }
     }
 }

@@ -15,24 +15,6 @@ namespace UnityEngine
         [SerializeField] private Vector2 m_SizeDelta = new Vector2(100f, 100f);
         [SerializeField] private Vector2 m_AnchoredPosition = new Vector2(0f, 0f);
 
-        public Vector2 anchorMin
-        {
-            get { return m_AnchorMin; }
-            set { m_AnchorMin = value; }
-        }
-
-        public Vector2 anchorMax
-        {
-            get { return m_AnchorMax; }
-            set { m_AnchorMax = value; }
-        }
-
-        public Vector2 pivot
-        {
-            get { return m_Pivot; }
-            set { m_Pivot = value; }
-        }
-
         public Vector2 sizeDelta
         {
             get { return m_SizeDelta; }
@@ -74,16 +56,6 @@ namespace UnityEngine
                 }
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
-        }
-
-        /// <summary>The rect's corners in world space: bottom-left, top-left, top-right, bottom-right.</summary>
-        public void GetWorldCorners(Vector3[] fourCornersArray)
-        {
-            var r = rect;
-            fourCornersArray[0] = TransformPoint(new Vector3(r.x, r.y, 0f));
-            fourCornersArray[1] = TransformPoint(new Vector3(r.x, r.y + r.height, 0f));
-            fourCornersArray[2] = TransformPoint(new Vector3(r.x + r.width, r.y + r.height, 0f));
-            fourCornersArray[3] = TransformPoint(new Vector3(r.x + r.width, r.y, 0f));
         }
 
         /// <summary>Where anchoredPosition (0,0) lies in the parent's local space.</summary>

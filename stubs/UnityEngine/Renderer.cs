@@ -9,17 +9,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField]
-        private bool m_Enabled = true;
-        [SerializeField]
         private Material[] m_Materials = new Material[0];
 
         private bool m_MaterialsInstanced;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
 
         public Material sharedMaterial
         {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine.Audio;
 
@@ -30,11 +29,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -134,7 +128,7 @@ namespace UnityEngine
             }
             else if (assetType == typeof(AudioClip))
             {
-                asset = LoadAudioClip(file, name);
+                asset = LoadAudioClip(name);
             }
             else if (assetType == typeof(AudioMixer))
             {
@@ -205,82 +199,10 @@ namespace UnityEngine
             return mixer;
         }
 
-        /// <summary>Reads the length and format from a WAV or Ogg Vorbis header; other formats give an empty clip.</summary>
-        private static AudioClip LoadAudioClip(string file, string name)
+        /// <summary>A clip named after the file; nothing is read from it.</summary>
+        private static AudioClip LoadAudioClip(string name)
         {
-            byte[] bytes = File.ReadAllBytes(file);
-            string extension = Path.GetExtension(file).ToLowerInvariant();
-            int samples = 0, channels = 0, frequency = 0;
-            if (extension == ".wav")
-            {
-                ReadWav(bytes, ref samples, ref channels, ref frequency);
-            }
-            else if (extension == ".ogg")
-            {
-                ReadOgg(bytes, ref samples, ref channels, ref frequency);
-            }
-            return AudioClip.Create(name, samples, channels, frequency, false);
-        }
-
-        private static void ReadWav(byte[] bytes, ref int samples, ref int channels, ref int frequency)
-        {
-            if (bytes.Length < 12 || Encoding.ASCII.GetString(bytes, 0, 4) != "RIFF")
-            {
-                return;
-            }
-            int bitsPerSample = 16;
-            int position = 12;
-            while (position + 8 <= bytes.Length)
-            {
-                string chunkId = Encoding.ASCII.GetString(bytes, position, 4);
-                int chunkSize = BitConverter.ToInt32(bytes, position + 4);
-                int body = position + 8;
-                if (chunkId == "fmt " && body + 16 <= bytes.Length)
-                {
-                    channels = BitConverter.ToInt16(bytes, body + 2);
-                    frequency = BitConverter.ToInt32(bytes, body + 4);
-                    bitsPerSample = BitConverter.ToInt16(bytes, body + 14);
-                }
-                else if (chunkId == "data")
-                {
-                    int bytesPerFrame = Math.Max(1, channels * bitsPerSample / 8);
-                    samples = chunkSize / bytesPerFrame;
-                    return;
-                }
-                position = body + chunkSize + (chunkSize & 1);
-            }
-        }
-
-        /// <summary>Channels and rate from the Vorbis identification header; length from the last page's granule position.</summary>
-        private static void ReadOgg(byte[] bytes, ref int samples, ref int channels, ref int frequency)
-        {
-            int id = IndexOf(bytes, Encoding.ASCII.GetBytes("\u0001vorbis"), 0);
-            if (id < 0 || id + 16 > bytes.Length)
-            {
-                return;
-            }
-            channels = bytes[id + 11];
-            frequency = BitConverter.ToInt32(bytes, id + 12);
-            byte[] capture = Encoding.ASCII.GetBytes("OggS");
-            for (int i = bytes.Length - 14; i >= 0; i--)
-            {
-                if (bytes[i] == capture[0] && bytes[i + 1] == capture[1] && bytes[i + 2] == capture[2] && bytes[i + 3] == capture[3])
-                {
-                    samples = (int)BitConverter.ToInt64(bytes, i + 6);
-                    return;
-                }
-            }
-        }
-
-        private static int IndexOf(byte[] bytes, byte[] pattern, int start)
-        {
-            for (int i = start; i <= bytes.Length - pattern.Length; i++)
-            {
-                int j = 0;
-                while (j < pattern.Length && bytes[i + j] == pattern[j]) j++;
-                if (j == pattern.Length) return i;
-            }
-            return -1;
+            return AudioClip.Create(name, 0, 0, 0, false);
         }
     }
 }

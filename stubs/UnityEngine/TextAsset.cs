@@ -8,18 +8,12 @@ namespace UnityEngine
     {
         private readonly byte[] m_Bytes;
 
-        public TextAsset(string text)
-        {
-            m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
-        }
-
         internal TextAsset(byte[] bytes)
         {
             m_Bytes = bytes;
         }
 
         public string text => Encoding.UTF8.GetString(m_Bytes);
-        public byte[] bytes => (byte[])m_Bytes.Clone();
 
         public override string ToString() => text;
     }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// The simulated clock that Engine.Step advances. Inside a fixed step time and deltaTime are the
-    /// fixed ones, as in Unity. Realtime is the same simulated clock, unaffected by timeScale.
+    /// fixed ones, as in Unity. Realtime is the same simulated clock.
     /// </summary>
     public class Time
     {
@@ -11,11 +11,9 @@ namespace UnityEngine
         internal static double s_FixedTime;
         internal static double s_UnscaledTime;
         internal static float s_DeltaTime;
-        internal static float s_UnscaledDeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static float s_FixedDeltaTime = 0.02f;
-        static float s_TimeScale = 1f;
 
         /// <summary>Scaled time now, in double (the fixed time during a fixed step).</summary>
         internal static double now { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
@@ -24,47 +22,29 @@ namespace UnityEngine
 
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
 
-        public static float fixedTime { get { return (float)s_FixedTime; } }
-
         public static float fixedDeltaTime
         {
             get { return s_FixedDeltaTime; }
             set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
         }
 
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-
-        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-
-        public static float timeSinceLevelLoad { get { return (float)now; } }
-
         public static int frameCount { get { return s_FrameCount; } }
-
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value < 0f ? 0f : value; }
-        }
 
         internal static void BeginFrame(float frameDelta)
         {
             s_FrameCount++;
-            s_UnscaledDeltaTime = frameDelta;
             s_UnscaledTime += frameDelta;
-            s_DeltaTime = frameDelta * s_TimeScale;
+            s_DeltaTime = frameDelta;
             s_Time += s_DeltaTime;
         }
 
         internal static void Reset()
         {
             s_Time = s_FixedTime = s_UnscaledTime = 0;
-            s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            s_DeltaTime = 0f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             s_FixedDeltaTime = 0.02f;
-            s_TimeScale = 1f;
         }
     }
 }

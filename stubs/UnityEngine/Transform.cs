@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public int childCount { get { return m_Children.Count; } }
 
-        public Transform GetChild(int index) { return m_Children[index]; }
-
         public void SetParent(Transform parent) { SetParent(parent, true); }
 
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -83,8 +81,6 @@ namespace UnityEngine
             }
             return false;
         }
-
-        public int GetSiblingIndex() { return (object)m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0; }
 
         public void SetSiblingIndex(int index)
         {
@@ -134,12 +130,6 @@ namespace UnityEngine
             set { m_LocalPosition = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
-        }
-
         public Vector3 localScale
         {
             get { return m_LocalScale; }
@@ -166,12 +156,6 @@ namespace UnityEngine
             set { m_LocalRotation = (object)m_Parent != null ? Quaternion.Inverse(m_Parent.rotation) * value : value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         /// <summary>World scale as the product of the local scales (rotation skew ignored, as Unity's approximation).</summary>
         public Vector3 lossyScale
         {
@@ -179,10 +163,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -209,10 +189,6 @@ namespace UnityEngine
             return new Vector3(Div(q.x, m_LocalScale.x), Div(q.y, m_LocalScale.y), Div(q.z, m_LocalScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
         // ---- rotation ----
@@ -222,11 +198,6 @@ namespace UnityEngine
             var q = Quaternion.Euler(eulers);
             if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q;
             else rotation = q * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
         }
 
         /// <summary>Rotates by angle degrees about axis (in local space for Space.Self).</summary>

@@ -4,13 +4,8 @@ namespace UnityEngine.Audio
     /// <summary>A group of a mixer, which audio sources send their output to.</summary>
     public class AudioMixerGroup : Object
     {
-        private readonly AudioMixer m_AudioMixer;
-
-        internal AudioMixerGroup(AudioMixer audioMixer)
+        internal AudioMixerGroup()
         {
-            m_AudioMixer = audioMixer;
         }
-
-        public AudioMixer audioMixer => m_AudioMixer;
     }
 }

@@ -12,11 +12,6 @@ namespace UnityEngine.Events
             AddDelegate(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveDelegate(call);
-        }
-
         /// <summary>Calls the listeners in the order they were added.</summary>
         public void Invoke()
         {
@@ -34,11 +29,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             AddDelegate(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveDelegate(call);
         }
 
         /// <summary>Calls the listeners in the order they were added.</summary>

@@ -32,12 +32,6 @@ namespace UnityEngine.Events
             Listeners.Add(listener);
         }
 
-        /// <summary>Removes every registration of the listener (same target and method).</summary>
-        protected void RemoveDelegate(Delegate listener)
-        {
-            Listeners.RemoveAll(x => x.Equals(listener));
-        }
-
         /// <summary>Removes all listeners added at run time.</summary>
         public void RemoveAllListeners()
         {

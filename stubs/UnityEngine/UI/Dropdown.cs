@@ -18,9 +18,6 @@ namespace UnityEngine.UI
             [SerializeField]
             private string m_Text;
 
-            [SerializeField]
-            private Sprite m_Image;
-
             public OptionData()
             {
             }
@@ -30,27 +27,10 @@ namespace UnityEngine.UI
                 m_Text = text;
             }
 
-            public OptionData(Sprite image)
-            {
-                m_Image = image;
-            }
-
-            public OptionData(string text, Sprite image)
-            {
-                m_Text = text;
-                m_Image = image;
-            }
-
             public string text
             {
                 get { return m_Text; }
                 set { m_Text = value; }
-            }
-
-            public Sprite image
-            {
-                get { return m_Image; }
-                set { m_Image = value; }
             }
         }
 
@@ -70,13 +50,6 @@ namespace UnityEngine.UI
 
         [SerializeField]
         private DropdownEvent m_OnValueChanged = new DropdownEvent();
-
-        /// <summary>The label that shows the chosen option's text (may be null).</summary>
-        public Text captionText
-        {
-            get { return m_CaptionText; }
-            set { m_CaptionText = value; RefreshShownValue(); }
-        }
 
         public List<OptionData> options
         {
@@ -103,12 +76,6 @@ namespace UnityEngine.UI
                 RefreshShownValue();
                 m_OnValueChanged.Invoke(m_Value);
             }
-        }
-
-        public void AddOptions(List<OptionData> options)
-        {
-            m_Options.AddRange(options);
-            RefreshShownValue();
         }
 
         public void AddOptions(List<string> options)

@@ -33,19 +33,6 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            // The value is clamped again to the new range, as in Unity.
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
-
         public virtual float value
         {
             get { return m_Value; }

@@ -28,12 +28,6 @@ namespace UnityEngine.UI
             set { m_FontStyle = value; }
         }
 
-        public int fontSize
-        {
-            get { return m_FontSize; }
-            set { m_FontSize = value; }
-        }
-
         /// <summary>
         /// Width the text needs on one line. No font is loaded here, so this is a plain
         /// approximation: the longest line's character count × fontSize × 0.5. Rich-text tags take no

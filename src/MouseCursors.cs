@@ -9,10 +9,6 @@ public static class MouseCursors
 
     public static ForcedCursorMode cursorMode { get; private set; } = ForcedCursorMode.Hardware;
 
-    public static Texture2D cursorTexture { get; private set; }
-
-    public static Vector2 cursorHotspot { get; private set; }
-
     /// <summary>
     /// Hardware lets the system draw the cursor where it can; Software always draws it in the game.
     /// </summary>
@@ -42,8 +38,8 @@ public static class MouseCursors
         }
 
         CursorTypeTexture cursorTypeTexture = new CursorTypeTexture(newCursorType);
-        cursorTexture = cursorTypeTexture.GetCursorTexture(cursorSize);
-        cursorHotspot = cursorTexture != null ? cursorTypeTexture.GetCursorHotspot(cursorSize) : Vector2.zero;
+        Texture2D cursorTexture = cursorTypeTexture.GetCursorTexture(cursorSize);
+        Vector2 cursorHotspot = cursorTexture != null ? cursorTypeTexture.GetCursorHotspot(cursorSize) : Vector2.zero;
 
         Cursor.SetCursor(cursorTexture, cursorHotspot, cursorMode == ForcedCursorMode.Software ? CursorMode.ForceSoftware : CursorMode.Auto);
     }

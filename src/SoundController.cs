@@ -11,12 +11,6 @@ public class SoundController : Singleton<SoundController>
     public float sfxVolume = 1f;
     public float musicVolume = 1f;
 
-    /// <summary>
-    /// The same volumes in decibels, as a mixer takes them (-80 is silent).
-    /// </summary>
-    public float sfxVolumeDb;
-    public float musicVolumeDb;
-
     private AudioSource audioSource;
 
     protected override void Awake()
@@ -40,8 +34,6 @@ public class SoundController : Singleton<SoundController>
 
         sfxVolume = localSettingsData.soundOn ? Mathf.Clamp01(localSettingsData.soundVolume) : 0f;
         musicVolume = localSettingsData.musicOn ? Mathf.Clamp01(localSettingsData.musicVolume) : 0f;
-        sfxVolumeDb = ToDecibels(sfxVolume);
-        musicVolumeDb = ToDecibels(musicVolume);
     }
 
     /// <summary>
@@ -93,10 +85,5 @@ public class SoundController : Singleton<SoundController>
         }
 
         return audioSource;
-    }
-
-    private static float ToDecibels(float linearVolume)
-    {
-        return linearVolume > 0.0001f ? Mathf.Log10(linearVolume) * 20f : -80f;
     }
 }

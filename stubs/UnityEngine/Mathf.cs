@@ -11,7 +11,6 @@ namespace UnityEngine
         public static readonly float Epsilon = float.Epsilon;
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Log10(float f) => (float)Math.Log10(f);
 
         public static float Abs(float f) => Math.Abs(f);
 

@@ -18,27 +18,16 @@ public class AmbientSoundInsectSpawner : MonoBehaviour
     /// </summary>
     public FloatRange moveInterval = new FloatRange(20f, 40f);
 
-    private List<Vector3> points = new List<Vector3>();
-    private Coroutine chirpCoroutine;
-    private Coroutine moveCoroutine;
+    private List<Vector3> points;
 
     /// <summary>
     /// Gives the insect the points it may move between and starts it chirping.
     /// </summary>
     public void Setup(List<Vector3> points)
     {
-        this.points = new List<Vector3>(points);
-
-        if (chirpCoroutine != null)
-        {
-            StopCoroutine(chirpCoroutine);
-        }
-        if (moveCoroutine != null)
-        {
-            StopCoroutine(moveCoroutine);
-        }
-        chirpCoroutine = StartCoroutine(ChirpCo());
-        moveCoroutine = StartCoroutine(MoveCo());
+        this.points = points;
+        StartCoroutine(ChirpCo());
+        StartCoroutine(MoveCo());
     }
 
     private IEnumerator ChirpCo()
@@ -55,10 +44,7 @@ public class AmbientSoundInsectSpawner : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(moveInterval.GetRandom());
-            if (points.Count > 0)
-            {
-                transform.position = points.RandomElement();
-            }
+            transform.position = points.RandomElement();
         }
     }
 }

@@ -19,9 +19,9 @@ public class BlackMarketItem
         itemRequirementState = GetRequirementState(storeItemData.itemStats);
     }
 
-    public static BlackMarketItemRequirementState GetRequirementState(ItemStats itemStats)
+    private static BlackMarketItemRequirementState GetRequirementState(ItemStats itemStats)
     {
-        if (itemStats == null || !itemStats.HasSkillRequirement() || HasRequiredSkill(itemStats.requiredSkill))
+        if (!itemStats.HasSkillRequirement() || HasRequiredSkill(itemStats.requiredSkill))
         {
             return BlackMarketItemRequirementState.CanUse;
         }

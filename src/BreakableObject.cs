@@ -9,13 +9,12 @@ public class BreakableObject : MonoBehaviour
     /// Put in its place when it breaks; nothing is when left empty.
     /// </summary>
     public GameObject brokenPrefab;
-    public MyAudioEventData breakSound;
 
     private bool isBroken;
 
     /// <summary>
-    /// Plays the break sound, puts the broken version where the piece stood and removes the
-    /// piece. Breaking it again does nothing.
+    /// Puts the broken version where the piece stood and removes the piece. Breaking it again
+    /// does nothing.
     /// </summary>
     public void Break()
     {
@@ -25,7 +24,6 @@ public class BreakableObject : MonoBehaviour
         }
         isBroken = true;
 
-        MyEventController.PlayAudioEvent(breakSound, transform.position);
         if (brokenPrefab != null)
         {
             GameObject broken = Instantiate(brokenPrefab, transform.position, transform.rotation, transform.parent);

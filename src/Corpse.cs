@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -25,20 +24,12 @@ public class Corpse : MonoBehaviour
     /// </summary>
     public void MakeParasiticCorpse(EnemyMinionType minionType, int packId)
     {
-        if (minionType != EnemyMinionType.ParasiticCorpse && minionType != EnemyMinionType.ParasiticCorpsex1)
-        {
-            throw new ArgumentException("Not a parasitic corpse minion: " + minionType, "minionType");
-        }
         MakeEnemy(minionType, packId);
     }
 
     private void MakeEnemy(EnemyMinionType minionType, int packId)
     {
-        enemy = GetComponent<Enemy>();
-        if (enemy == null)
-        {
-            enemy = gameObject.AddComponent<Enemy>();
-        }
+        enemy = gameObject.GetOrAddComponent<Enemy>();
         enemy.Spawn(minionType, packId);
     }
 }

@@ -10,7 +10,6 @@ public class DefaultObject : MonoBehaviour
     public float shatterSpeed = 6f;
     public float gravity = 9.81f;
     public float lifeTime = 3f;
-    public MyAudioEventData shatterSound;
 
     private bool hasShattered;
 
@@ -33,7 +32,6 @@ public class DefaultObject : MonoBehaviour
         }
         transform.SetParent(null);
 
-        MyEventController.PlayAudioEvent(shatterSound, transform.position);
         StartCoroutine(ShatterCo(direction.normalized * shatterSpeed));
     }
 

@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class DoorObject : MonoBehaviour, IHighlightableObject
 {
-    /// <summary>
-    /// The part that swings; the door's own transform when not set.
-    /// </summary>
-    [SerializeField]
-    private Transform hinge;
     public bool isLockedByKey;
     public float openAngle = 90f;
     /// <summary>
@@ -23,8 +18,6 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
     /// turns it 1.5 degrees.
     /// </summary>
     public float rattleAngle = 30f;
-    public MyAudioEventData openSound;
-    public MyAudioEventData closeSound;
 
     private bool hasBeenOpened;
     private bool isOpen;
@@ -32,14 +25,9 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
     private bool isSwinging;
     private bool hasClosedRotation;
     private Vector3 closedLocalEulerAngles;
-    // Angle about the hinge's up axis, relative to the closed rotation.
+    // Angle about the door's up axis, relative to the closed rotation.
     private float currentAngle;
     private Coroutine swingCoroutine;
-
-    private Transform Hinge
-    {
-        get { return hinge != null ? hinge : transform; }
-    }
 
     public bool IsLockedByKey()
     {
@@ -67,7 +55,7 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
     /// </summary>
     public void ForceDoorOpenByEnemy(Transform opener, Enemy enemy, bool instantly)
     {
-        if (enemy != null && !enemy.IsAlive())
+        if (!enemy.IsAlive())
         {
             return;
         }
@@ -86,16 +74,12 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
 
         RememberClosedRotation();
         // The leaf runs from the hinge along its right (+x) axis; a positive turn about up swings
-        // it towards the hinge's back, so an opener in front gets a positive turn and one behind a
+        // it towards the door's back, so an opener in front gets a positive turn and one behind a
         // negative one, and the door always swings away from the opener.
-        float side = Vector3.Dot(Hinge.forward, opener.position - Hinge.position);
+        float side = Vector3.Dot(transform.forward, opener.position - transform.position);
         float targetAngle = side > 0f ? openAngle : -openAngle;
 
         hasBeenOpened = true;
-        if (openSound != null)
-        {
-            MyEventController.PlayAudioEvent(openSound, transform.position);
-        }
 
         if (instantly)
         {
@@ -122,10 +106,6 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
 
         isOpen = false;
         isOpening = false;
-        if (closeSound != null)
-        {
-            MyEventController.PlayAudioEvent(closeSound, transform.position);
-        }
         StopSwing();
         swingCoroutine = StartCoroutine(SwingCo(0f));
     }
@@ -178,7 +158,7 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
     {
         if (!hasClosedRotation)
         {
-            closedLocalEulerAngles = Hinge.localEulerAngles;
+            closedLocalEulerAngles = transform.localEulerAngles;
             hasClosedRotation = true;
         }
     }
@@ -186,6 +166,6 @@ public class DoorObject : MonoBehaviour, IHighlightableObject
     private void SetAngle(float angle)
     {
         currentAngle = angle;
-        Hinge.localEulerAngles = closedLocalEulerAngles + new Vector3(0f, angle, 0f);
+        transform.localEulerAngles = closedLocalEulerAngles + new Vector3(0f, angle, 0f);
     }
 }

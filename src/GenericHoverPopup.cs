@@ -15,11 +15,6 @@ public class GenericHoverPopup : MonoBehaviour, IPointerEnterHandler, IPointerEx
     private GameObject popupGo;
     private Text popupText;
 
-    public bool IsShowing()
-    {
-        return popupGo != null && popupGo.activeSelf;
-    }
-
     public void OnPointerEnter(PointerEventData eventData)
     {
         Show();
@@ -30,7 +25,7 @@ public class GenericHoverPopup : MonoBehaviour, IPointerEnterHandler, IPointerEx
         Hide();
     }
 
-    public void Show()
+    private void Show()
     {
         if (popupGo == null)
         {
@@ -43,7 +38,7 @@ public class GenericHoverPopup : MonoBehaviour, IPointerEnterHandler, IPointerEx
         popupGo.SetActive(true);
     }
 
-    public void Hide()
+    private void Hide()
     {
         if (popupGo != null)
         {

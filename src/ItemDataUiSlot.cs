@@ -1,18 +1,14 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One slot of an item or sign list (storage, inventory): its 1-based position, the kind of item it
-/// takes and where it keeps items, and the item or sign it holds, shown as an icon and a count.
+/// takes and where it keeps items, and the item or sign it holds.
 /// </summary>
 public class ItemDataUiSlot : MonoBehaviour
 {
     /// <summary>The kind of item the slot takes (Gun for weaponry slots, Misc for the others).</summary>
     public ItemType slotItemType;
     public PlayerInventoryItemLocation itemLocation;
-    public Image iconImage;
-    /// <summary>Shows the item's quantity when more than one; may be left empty.</summary>
-    public Text quantityText;
 
     public int slotPosition { get; private set; }
     public bool isClue { get; private set; }
@@ -33,13 +29,12 @@ public class ItemDataUiSlot : MonoBehaviour
     }
 
     /// <summary>
-    /// Empties the slot: no item, no sign, no icon, no count.
+    /// Empties the slot: no item, no sign.
     /// </summary>
     public void Init()
     {
         itemData = null;
         journalItemData = null;
-        RefreshDisplay();
     }
 
     public void Setup(int position)
@@ -66,7 +61,6 @@ public class ItemDataUiSlot : MonoBehaviour
         {
             MyEventController.PlayAudioEvent(itemData.itemStats.GetInventoryDropSound(), Vector3.zero);
         }
-        RefreshDisplay();
     }
 
     /// <summary>
@@ -81,31 +75,6 @@ public class ItemDataUiSlot : MonoBehaviour
         {
             journalItemData.slotPosition = slotPosition;
             journalItemData.itemLocation = itemLocation;
-        }
-        RefreshDisplay();
-    }
-
-    private void RefreshDisplay()
-    {
-        Sprite icon = null;
-        if (itemData != null)
-        {
-            icon = itemData.itemStats.icon;
-        }
-        else if (journalItemData != null)
-        {
-            icon = journalItemData.clueStats.IconSprite;
-        }
-        if (iconImage != null)
-        {
-            iconImage.sprite = icon;
-            iconImage.gameObject.SetActive(icon != null);
-        }
-        if (quantityText != null)
-        {
-            bool showQuantity = itemData != null && itemData.quantity > 1;
-            quantityText.text = showQuantity ? itemData.quantity.ToString() : string.Empty;
-            quantityText.gameObject.SetActive(showQuantity);
         }
     }
 }

@@ -9,17 +9,13 @@ public class JournalUIPanel : UIPanel
     private JournalTreeController treeController;
 
     /// <summary>
-    /// The journal's tree: the one set in the inspector, else the one under the panel (inactive
-    /// included), else one added to the panel. Works while the panel is hidden.
+    /// The journal's tree: the one set in the inspector, else one added to the panel. Works while
+    /// the panel is hidden.
     /// </summary>
     public JournalTreeController journalTreeController
     {
         get
         {
-            if (treeController == null)
-            {
-                treeController = GetComponentInChildren<JournalTreeController>(true);
-            }
             if (treeController == null)
             {
                 treeController = gameObject.AddComponent<JournalTreeController>();

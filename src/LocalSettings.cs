@@ -42,8 +42,6 @@ public class LocalSettings : Singleton<LocalSettings>
 
     private void LoadLocalSettingsData()
     {
-        localSettingsData = new LocalSettingsData();
-
         if (File.Exists(LocalSettingsFilePath))
         {
             try
@@ -63,8 +61,6 @@ public class LocalSettings : Singleton<LocalSettings>
 
     private void LoadKeyBindings()
     {
-        playerKeyBindings = new PlayerKeyBindings();
-
         if (File.Exists(KeyBindingsFilePath))
         {
             try

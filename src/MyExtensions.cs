@@ -21,22 +21,14 @@ public static class MyExtensions
     /// </summary>
     public static T RandomElement<T>(this List<T> list)
     {
-        if (list.Count == 0)
-        {
-            throw new InvalidOperationException("RandomElement on an empty list");
-        }
         return list[UnityEngine.Random.Range(0, list.Count)];
     }
 
     /// <summary>
-    /// A random element, taken out of the list.
+    /// A random element, taken out of the list. Throws on an empty list.
     /// </summary>
     public static T RandomElementAndRemove<T>(this List<T> list)
     {
-        if (list.Count == 0)
-        {
-            throw new InvalidOperationException("RandomElementAndRemove on an empty list");
-        }
         int index = UnityEngine.Random.Range(0, list.Count);
         T element = list[index];
         list.RemoveAt(index);

@@ -15,11 +15,16 @@ public class PlayerController : Singleton<PlayerController>
 
     private bool isUsingScanner;
     private bool isUsingBlacklight;
-    private RoomInfo currentRoom;
     // How many of each room's colliders the player is touching; a room is left when this is zero.
     private Dictionary<RoomInfo, int> roomContacts = new Dictionary<RoomInfo, int>();
     // Rooms the player is in, the latest entered last.
     private List<RoomInfo> occupiedRooms = new List<RoomInfo>();
+
+    // Where rooms overlap (a doorway), leaving one puts the player back in the other.
+    private RoomInfo currentRoom
+    {
+        get { return occupiedRooms.Count > 0 ? occupiedRooms[occupiedRooms.Count - 1] : null; }
+    }
 
     /// <summary>
     /// The number of the room the player is in; -1 in the neutral zone.
@@ -81,7 +86,6 @@ public class PlayerController : Singleton<PlayerController>
         }
 
         occupiedRooms.Add(room);
-        currentRoom = room;
         if (OnPlayerEnteredRoom != null)
         {
             OnPlayerEnteredRoom(room);
@@ -106,8 +110,6 @@ public class PlayerController : Singleton<PlayerController>
         roomContacts.Remove(room);
         occupiedRooms.Remove(room);
         occupiedRooms.RemoveAll(x => x == null);
-        // Where rooms overlap (a doorway), leaving one puts the player back in the other.
-        currentRoom = occupiedRooms.Count > 0 ? occupiedRooms[occupiedRooms.Count - 1] : null;
     }
 
     /// <summary>

@@ -122,7 +122,6 @@ public class PlayerData
         int weaponrySlots = Singleton<GameSettings>.instance.GetStorageWeaponItemsMaxSlots();
         int miscSlots = Singleton<GameSettings>.instance.GetStorageMiscItemsMaxSlots();
         int clueSlots = Singleton<GameSettings>.instance.GetStorageClueItemsMaxSlots();
-        bool anyCleaned = false;
 
         foreach (ItemData itemData in GetItems(PlayerInventoryItemLocation.Storage))
         {
@@ -133,7 +132,6 @@ public class PlayerData
             if (itemData.slotPosition != 0 && (itemData.slotPosition < 1 || itemData.slotPosition > maxSlots))
             {
                 itemData.slotPosition = 0;
-                anyCleaned = true;
             }
         }
 
@@ -145,11 +143,6 @@ public class PlayerData
                 journalItemData.slotPosition = 0;
             }
         }
-
-        if (anyCleaned)
-        {
-            RaiseItemsChanged(false, false);
-        }
     }
 
     public bool IsSkillUnlocked(SkillUpgradeStats skillUpgradeStats)
@@ -157,16 +150,8 @@ public class PlayerData
         return skillUpgradeStats != null && !string.IsNullOrEmpty(skillUpgradeStats.id) && skills.Contains(skillUpgradeStats.id);
     }
 
-    /// <summary>
-    /// Records the skill as learnt. A skill asset without an id is given one, so it can be saved.
-    /// </summary>
     public void UnlockSkill(SkillUpgradeStats skillUpgradeStats)
     {
-        if (string.IsNullOrEmpty(skillUpgradeStats.id))
-        {
-            skillUpgradeStats.id = Guid.NewGuid().ToString();
-        }
-
         if (!skills.Contains(skillUpgradeStats.id))
         {
             skills.Add(skillUpgradeStats.id);

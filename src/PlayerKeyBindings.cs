@@ -100,26 +100,14 @@ public class PlayerKeyBindings
         return keyBindings;
     }
 
-    /// <summary>
-    /// The key bound to the type; None when nothing is bound.
-    /// </summary>
     public KeyCode GetKeycodeFromBinding(KeyBindingType bindingType)
     {
-        PlayerKeyBinding keyBinding = keyBindings.Find(x => x.bindingType == bindingType);
-        return keyBinding != null ? keyBinding.keyCode : KeyCode.None;
+        return keyBindings.Find(x => x.bindingType == bindingType).keyCode;
     }
 
     public void SetKeycodeForBinding(KeyBindingType bindingType, KeyCode keyCode)
     {
-        PlayerKeyBinding keyBinding = keyBindings.Find(x => x.bindingType == bindingType);
-        if (keyBinding != null)
-        {
-            keyBinding.keyCode = keyCode;
-        }
-        else
-        {
-            keyBindings.Add(new PlayerKeyBinding(bindingType, keyCode));
-        }
+        keyBindings.Find(x => x.bindingType == bindingType).keyCode = keyCode;
     }
 
     /// <summary>
@@ -143,15 +131,9 @@ public class PlayerKeyBindings
     /// </summary>
     public bool HasChangesTo(PlayerKeyBindings other)
     {
-        if (other.keyBindings.Count != keyBindings.Count)
+        for (int i = 0; i < keyBindings.Count; i++)
         {
-            return true;
-        }
-
-        foreach (PlayerKeyBinding keyBinding in keyBindings)
-        {
-            PlayerKeyBinding otherKeyBinding = other.keyBindings.Find(x => x.bindingType == keyBinding.bindingType);
-            if (otherKeyBinding == null || otherKeyBinding.keyCode != keyBinding.keyCode)
+            if (other.keyBindings[i].keyCode != keyBindings[i].keyCode)
             {
                 return true;
             }

@@ -24,22 +24,16 @@ public class ProceduralRoom : MonoBehaviour
         this.roomInfo = roomInfo;
     }
 
-    private RoomInfo GetRoomInfo()
-    {
-        if (roomInfo == null)
-        {
-            roomInfo = GetComponentInChildren<RoomInfo>();
-        }
-        return roomInfo;
-    }
-
     /// <summary>
     /// Adds the room to RoomController's rooms, linking the RoomInfo back to this room.
     /// </summary>
     public void RegisterRoomInfo()
     {
-        RoomInfo info = GetRoomInfo();
-        info.SetProceduralRoom(this);
-        Singleton<RoomController>.instance.RegisterRoom(info);
+        if (roomInfo == null)
+        {
+            roomInfo = GetComponentInChildren<RoomInfo>();
+        }
+        roomInfo.SetProceduralRoom(this);
+        Singleton<RoomController>.instance.RegisterRoom(roomInfo);
     }
 }

@@ -7,8 +7,10 @@ using UnityEngine;
 /// </summary>
 public class SkillUpgradeStats : ScriptableObject
 {
-    [SerializeField]
-    private string skillId;
+    /// <summary>
+    /// Unique id of the skill; saved player data refers to it by this id.
+    /// </summary>
+    public string id;
 
     public Sprite icon;
 
@@ -27,24 +29,6 @@ public class SkillUpgradeStats : ScriptableObject
     /// What the skill gives once learnt.
     /// </summary>
     public List<BonusStat> buffs = new List<BonusStat>();
-
-    /// <summary>
-    /// Unique id of the skill; saved player data refers to it by this id.
-    /// </summary>
-    public string id
-    {
-        get { return skillId; }
-        set
-        {
-            skillId = value;
-            AssetRegistry<SkillUpgradeStats>.Register(value, this);
-        }
-    }
-
-    public static SkillUpgradeStats FindById(string id)
-    {
-        return AssetRegistry<SkillUpgradeStats>.Find(id);
-    }
 
     public bool IsAllowedToUnlearnSkill()
     {

@@ -13,13 +13,6 @@ public class SoundController : Singleton<SoundController>
 
     private AudioSource audioSource;
 
-    protected override void Awake()
-    {
-        base.Awake();
-
-        audioSource = GetAudioSource();
-    }
-
     private void Start()
     {
         SetMixerVolumesFromSettings();

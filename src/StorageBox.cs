@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A storage box in the level, a utility box the player can search.
+/// A storage box in the level; it counts as a utility box, like electrical and gas boxes.
 /// </summary>
 public class StorageBox : MonoBehaviour, IHighlightableObject
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Things that happen on a surface, each with its own sound and effect in SurfaceInfoStats.
+/// Things that happen on a surface; SurfaceInfoEventData entries are looked up by them.
 /// </summary>
 public enum SurfaceInfoEvents
 {

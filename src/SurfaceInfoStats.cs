@@ -1,13 +1,11 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Asset describing a surface (a floor, a wall): what each surface event sounds and looks like.
+/// Asset describing a surface (a floor, a wall); procedural floor panels hand theirs out.
 /// </summary>
 [Serializable]
 [CreateAssetMenu(menuName = "Surface Info")]
 public class SurfaceInfoStats : ScriptableObject
 {
-    public List<SurfaceInfoEventData> surfaceInfoEventDatas = new List<SurfaceInfoEventData>();
 }

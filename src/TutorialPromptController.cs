@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps track of the tutorial prompts the player has already been shown (in the player's game
-/// data, so the progress is saved with the game).
+/// The tutorial prompts; the ones the player has already been shown are kept in the player's game
+/// data (PlayerData.shownTutorialPrompts), so the progress is saved with the game.
 /// </summary>
 public class TutorialPromptController : Singleton<TutorialPromptController>
 {

@@ -15,11 +15,7 @@ public class WallClock : MonoBehaviour
     /// </summary>
     public void MakeCursedClock(int packId)
     {
-        enemy = GetComponent<Enemy>();
-        if (enemy == null)
-        {
-            enemy = gameObject.AddComponent<Enemy>();
-        }
+        enemy = gameObject.GetOrAddComponent<Enemy>();
         enemy.Spawn(EnemyMinionType.CursedClock, packId);
     }
 }

@@ -16,11 +16,7 @@ public class WallPainting : MonoBehaviour
     /// </summary>
     public void MakeCursedPainting(int packId)
     {
-        enemy = GetComponent<Enemy>();
-        if (enemy == null)
-        {
-            enemy = gameObject.AddComponent<Enemy>();
-        }
+        enemy = gameObject.GetOrAddComponent<Enemy>();
         enemy.Spawn(EnemyMinionType.WallPainting, packId);
     }
 }

@@ -6,11 +6,6 @@ using UnityEngine;
 public class Corpse : MonoBehaviour
 {
     /// <summary>
-    /// The enemy this corpse has become; null while it is an ordinary corpse.
-    /// </summary>
-    public Enemy enemy;
-
-    /// <summary>
     /// Turns the corpse into a spawned InfestedCorpse minion of the given pack.
     /// </summary>
     public void MakeInfestedCorpse(int packId)
@@ -29,7 +24,6 @@ public class Corpse : MonoBehaviour
 
     private void MakeEnemy(EnemyMinionType minionType, int packId)
     {
-        enemy = gameObject.GetOrAddComponent<Enemy>();
-        enemy.Spawn(minionType, packId);
+        gameObject.GetOrAddComponent<Enemy>().Spawn(minionType, packId);
     }
 }

@@ -163,17 +163,17 @@ public class EnemyWorldTests
         var room = Kit.Add<ProceduralRoom>("Room");
         Kit.Add<RoomInfo>("Info", room.transform);
         Engine.Run(0.1f);
-        Assert.Null(painting.enemy);
+        Assert.Null(painting.GetComponent<Enemy>());
 
         int first = ForceEnemy.PackId;
         room.RegisterRoomInfo();
         Singleton<RoomController>.instance.SetupRooms();
-        Assert.Equal(EnemyMinionType.WallPainting, painting.enemy.minionType);
-        Assert.Equal(EnemyMinionType.CursedClock, clock.enemy.minionType);
-        Assert.Equal(EnemyMinionType.InfestedCorpse, infested.enemy.minionType);
-        Assert.Equal(EnemyMinionType.ParasiticCorpsex1, parasitic.enemy.minionType);
-        Assert.Equal(new[] { first, first + 1, first + 2, first + 3 }, new[] { painting.enemy.packId, clock.enemy.packId, infested.enemy.packId, parasitic.enemy.packId });
-        Assert.True(parasitic.enemy.hasEnemySpawned && parasitic.enemy.IsAlive());
+        Assert.Equal(EnemyMinionType.WallPainting, painting.GetComponent<Enemy>().minionType);
+        Assert.Equal(EnemyMinionType.CursedClock, clock.GetComponent<Enemy>().minionType);
+        Assert.Equal(EnemyMinionType.InfestedCorpse, infested.GetComponent<Enemy>().minionType);
+        Assert.Equal(EnemyMinionType.ParasiticCorpsex1, parasitic.GetComponent<Enemy>().minionType);
+        Assert.Equal(new[] { first, first + 1, first + 2, first + 3 }, new[] { painting.GetComponent<Enemy>().packId, clock.GetComponent<Enemy>().packId, infested.GetComponent<Enemy>().packId, parasitic.GetComponent<Enemy>().packId });
+        Assert.True(parasitic.GetComponent<Enemy>().hasEnemySpawned && parasitic.GetComponent<Enemy>().IsAlive());
         Assert.Empty(Engine.exceptions);
     }
 

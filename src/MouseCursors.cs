@@ -1,31 +1,31 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets the mouse cursor image from the cursor type, the stored cursor size and the cursor mode.
+/// Sets the mouse cursor image from the cursor type and the stored cursor size and mode.
 /// </summary>
 public static class MouseCursors
 {
     public static CursorType cursorType { get; private set; } = CursorType.Generic;
 
-    public static ForcedCursorMode cursorMode { get; private set; } = ForcedCursorMode.Hardware;
-
     /// <summary>
-    /// Hardware lets the system draw the cursor where it can; Software always draws it in the game.
+    /// Stores the mode and shows the cursor in it. Hardware lets the system draw the cursor where
+    /// it can; Software always draws it in the game.
     /// </summary>
     public static void SetCursorMode(ForcedCursorMode forcedCursorMode)
     {
-        cursorMode = forcedCursorMode;
+        Singleton<LocalSettings>.instance.SetCursorMode((int)forcedCursorMode);
         UpdateMouseIcon(cursorType);
     }
 
     /// <summary>
-    /// Shows the given cursor at the stored size (1 to 6; unset means 3). A hardware cursor is at
-    /// most Medium (3), as the settings screen allows.
+    /// Shows the given cursor in the stored mode at the stored size (1 to 6; unset means 3). A
+    /// hardware cursor is at most Medium (3), as the settings screen allows.
     /// </summary>
     public static void UpdateMouseIcon(CursorType newCursorType)
     {
         cursorType = newCursorType;
 
+        ForcedCursorMode cursorMode = (ForcedCursorMode)Singleton<LocalSettings>.instance.localSettingsData.cursorMode;
         int cursorSize = Singleton<LocalSettings>.instance.localSettingsData.cursorSize;
         if (cursorSize < 1 || cursorSize > 6)
         {

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Owns the game data and every change the screens make to it; SaveGame writes it as JSON to
-/// Application.persistentDataPath/gameData.json.
+/// Application.persistentDataPath/gameData.json, which Awake reads back.
 /// </summary>
 public class GameDataController : Singleton<GameDataController>
 {
@@ -18,10 +18,16 @@ public class GameDataController : Singleton<GameDataController>
         get { return Path.Combine(Application.persistentDataPath, GameDataFileName); }
     }
 
+    protected override void Awake()
+    {
+        base.Awake();
+
+        gameData = LocalSettings.ReadFile(GameDataFilePath, JsonUtility.FromJson<GameData>, gameData);
+    }
+
     public void SaveGame()
     {
-        Directory.CreateDirectory(Application.persistentDataPath);
-        File.WriteAllText(GameDataFilePath, JsonUtility.ToJson(gameData, true));
+        LocalSettings.WriteFile(GameDataFilePath, JsonUtility.ToJson(gameData, true));
     }
 
     /// <summary>

@@ -46,8 +46,12 @@ public class ItemStats : ScriptableObject
         }
     }
 
+    /// <summary>
+    /// ItemConfigs makes its items on first use; it is made here, so a save read before then finds them.
+    /// </summary>
     public static ItemStats FindById(string id)
     {
+        _ = ItemConfigs.so;
         return AssetRegistry<ItemStats>.Find(id);
     }
 

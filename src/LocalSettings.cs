@@ -36,42 +36,8 @@ public class LocalSettings : Singleton<LocalSettings>
     {
         base.Awake();
 
-        LoadLocalSettingsData();
-        LoadKeyBindings();
-    }
-
-    private void LoadLocalSettingsData()
-    {
-        if (File.Exists(LocalSettingsFilePath))
-        {
-            try
-            {
-                LocalSettingsData loadedData = JsonUtility.FromJson<LocalSettingsData>(File.ReadAllText(LocalSettingsFilePath));
-                if (loadedData != null)
-                {
-                    localSettingsData = loadedData;
-                }
-            }
-            catch (Exception exception)
-            {
-                Debug.LogWarning("Could not read " + LocalSettingsFilePath + ": " + exception.Message);
-            }
-        }
-    }
-
-    private void LoadKeyBindings()
-    {
-        if (File.Exists(KeyBindingsFilePath))
-        {
-            try
-            {
-                playerKeyBindings = PlayerKeyBindings.FromJson(File.ReadAllText(KeyBindingsFilePath));
-            }
-            catch (Exception exception)
-            {
-                Debug.LogWarning("Could not read " + KeyBindingsFilePath + ": " + exception.Message);
-            }
-        }
+        localSettingsData = ReadFile(LocalSettingsFilePath, JsonUtility.FromJson<LocalSettingsData>, localSettingsData);
+        playerKeyBindings = ReadFile(KeyBindingsFilePath, PlayerKeyBindings.FromJson, playerKeyBindings);
     }
 
     /// <summary>
@@ -101,7 +67,28 @@ public class LocalSettings : Singleton<LocalSettings>
         SaveKeyBindings(new PlayerKeyBindings());
     }
 
-    private static void WriteFile(string path, string json)
+    /// <summary>
+    /// What fromJson makes of the file; the given data when the file is missing or unreadable (with
+    /// a warning), or reads as null.
+    /// </summary>
+    public static T ReadFile<T>(string path, Func<string, T> fromJson, T data) where T : class
+    {
+        if (File.Exists(path))
+        {
+            try
+            {
+                return fromJson(File.ReadAllText(path)) ?? data;
+            }
+            catch (Exception exception)
+            {
+                Debug.LogWarning("Could not read " + path + ": " + exception.Message);
+            }
+        }
+
+        return data;
+    }
+
+    public static void WriteFile(string path, string json)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         File.WriteAllText(path, json);

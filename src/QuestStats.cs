@@ -37,8 +37,12 @@ public class QuestStats : ScriptableObject
         }
     }
 
+    /// <summary>
+    /// QuestConfigs makes its quests on first use; it is made here, so a save read before then finds them.
+    /// </summary>
     public static QuestStats FindById(string id)
     {
+        _ = QuestConfigs.so;
         return AssetRegistry<QuestStats>.Find(id);
     }
 }

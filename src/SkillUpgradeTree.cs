@@ -66,7 +66,8 @@ namespace AssemblyCSharp
             }
         }
 
-        private void Start()
+        // Joined before any item's Start, which reads its children and lines in UpdateItem.
+        private void Awake()
         {
             JoinItems();
         }

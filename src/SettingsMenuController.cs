@@ -363,8 +363,8 @@ public class SettingsMenuController : MonoBehaviour
 							}
 						}
 
-						// In override mode the new key always wins. Any binding that already held
-						// it is cleared to keycode 0, so one key never drives two actions.
+						// In override mode the new key always wins. Any other binding that already
+						// held it is cleared to keycode 0, so one key never drives two actions.
 						if (canOverrideKeyBindings)
 						{
 							MyEventController.PlayAudioEvent(Singleton<AudioEventData>.instance.MenuUIItemClicked);
@@ -373,7 +373,7 @@ public class SettingsMenuController : MonoBehaviour
 							changeKeyBindingGo.SetActive(false);
 							keybindingGos[currentChangingKeyBinding.bindingType].transform.FindChild("ChangeButtonKey").GetComponent<Text>().text = keyCode.ToPrettyString();
 
-							if (keycodeAlreadyExists)
+							if (keycodeAlreadyExists && duplicateKeyBinding.bindingType != currentChangingKeyBinding.bindingType)
 							{
 								// The in-memory binding is cleared as well as the stored one, so
 								// the row label and later duplicate checks see 0.

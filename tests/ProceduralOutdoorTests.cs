@@ -45,20 +45,21 @@ public class ProceduralOutdoorTests
     }
 
     [Fact]
-    public void AreaPlantsTreesOnCellsOneApartOnlyOutsideTheSubtractionBox()
+    public void AreaPlantsTreesOnCellsGridSizeApartOnlyOutsideTheSubtractionBox()
     {
         Kit.Reset();
-        var area = Area(1f, out var hole);
+        var area = Area(2f, out var hole);
         area.Generate();
         Engine.Step();
 
+        // 5 by 5 cells 2 apart, less the 3 by 3 under the box: 16 of the 20 trees find a cell.
         var trees = area.transform.parent.Cast<Transform>().Where(t => t != area.transform).ToList();
-        Assert.Equal(20, trees.Count);
-        Assert.Equal(20, trees.Select(t => t.position).Distinct().Count());
+        Assert.Equal(16, trees.Count);
+        Assert.Equal(16, trees.Select(t => t.position).Distinct().Count());
         foreach (var tree in trees)
         {
             Vector3 p = tree.position;
-            Assert.Equal((Mathf.Round(p.x), Mathf.Round(p.z)), (p.x, p.z));
+            Assert.Equal((Mathf.Round(p.x / 2f) * 2f, Mathf.Round(p.z / 2f) * 2f), (p.x, p.z));
             Assert.True(Mathf.Abs(p.x) <= 4f && Mathf.Abs(p.z) <= 4f);
             Assert.False(p.x > -0.5f && p.z > -0.5f, "tree in the subtraction box at " + p);
             Assert.Empty(tree.GetComponentsInChildren<Collider>(true));

@@ -40,7 +40,8 @@ public class SettingsScreenTests
         s.graphicsQualityPresets = new List<SettingsMenuController.GraphicsQualityPreset>();
         foreach (var name in new[] { "Low", "Medium", "High", "Custom" })
         {
-            s.graphicsQualityPresets.Add(new SettingsMenuController.GraphicsQualityPreset { dropdownIndex = s.graphicsQualityPresets.Count, name = name });
+            int i = s.graphicsQualityPresets.Count;
+            s.graphicsQualityPresets.Add(new SettingsMenuController.GraphicsQualityPreset { dropdownIndex = i, name = name, antiAliasingQualityType = (SettingsMenuController.AntiAliasingQualityType)i, textureResolutionQualityType = (SettingsMenuController.TextureResolutionQualityType)Math.Min(i, 1) });
         }
         root.SetActive(true);
         return s;
@@ -95,8 +96,10 @@ public class SettingsScreenTests
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
         s.qualitySettingsDropdown.value = 3;
         Assert.True(s.advancedQualitySettingsCanvasGroup.interactable);
-        s.qualitySettingsDropdown.value = 0;
+        s.qualitySettingsDropdown.value = 2;
         Assert.False(s.advancedQualitySettingsCanvasGroup.interactable);
+        Assert.Equal((4, 2, 0), (QualitySettings.antiAliasing, s.antialiasingQualityDropdown.value, Live.textureQualityType));
+        s.qualitySettingsDropdown.value = 0;
         Assert.Equal((0, 0, 1), (QualitySettings.antiAliasing, s.antialiasingQualityDropdown.value, Live.textureQualityType));
 
         // Music toggle and slider.
@@ -136,12 +139,13 @@ public class SettingsScreenTests
         Assert.Equal(("1280x720", "P", true), (Shown(s.resolutionDropdown), RowKey(s, KeyBindingType.Reload), s.musicToggle.isOn));
         Assert.Equal(0.3f, s.musicSlider.value, 3);
 
-        // A change, then Back: the popup, Yes restores.
+        // Changes, then Back: the popup, Yes restores them, the cursor drawn in the restored mode.
         Kit.Click(s.sfxToggle);
+        s.cursorModeDropdown.value = 1;
         Kit.Click(s.backButton);
         Assert.Equal("取消更改？", Singleton<MainMenuController>.instance.popupController.titleText.text);
         Yes();
-        Assert.True(Live.soundOn);
+        Assert.Equal((true, CursorMode.Auto), (Live.soundOn, Cursor.cursorMode));
         Assert.Equal(1f, Singleton<SoundController>.instance.sfxVolume);
         Assert.False(s.screenGo.activeSelf);
 
@@ -168,6 +172,9 @@ public class SettingsScreenTests
         Assert.True(s.IsChangingKeyBinding());
         Press(KeyCode.W);
         Assert.Equal((KeyCode.W, KeyCode.None, "NONE"), (keys.GetKeycodeFromBinding(KeyBindingType.Reload), keys.GetKeycodeFromBinding(KeyBindingType.Forward), RowKey(s, KeyBindingType.Forward)));
+        Kit.Click(Change(s, KeyBindingType.Reload));
+        Press(KeyCode.W);
+        Assert.Equal((KeyCode.W, "W", false), (keys.GetKeycodeFromBinding(KeyBindingType.Reload), RowKey(s, KeyBindingType.Reload), s.IsChangingKeyBinding()));
         Kit.Click(Change(s, KeyBindingType.Torch));
         Press(KeyCode.Mouse0);
         Assert.Equal(("Mouse0 已保存", KeyCode.F, true), (s.keycodeAlreadyExistsText.text, keys.GetKeycodeFromBinding(KeyBindingType.Torch), s.IsChangingKeyBinding()));

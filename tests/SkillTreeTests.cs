@@ -14,9 +14,17 @@ public class SkillTreeTests
     PlayerData player;
 
     // The safe house menu with its popup and skill table, a tree of a root skill and a child that needs it.
-    void Scene(string tag, int level = 5, int points = 3, int gold = 1000)
+    // A next run keeps the save file, and Unity may start the tree's items before the tree.
+    void Scene(string tag, int level = 5, int points = 3, int gold = 1000, bool nextRun = false)
     {
-        Kit.Reset();
+        if (nextRun)
+        {
+            Engine.Reset();
+        }
+        else
+        {
+            Kit.Reset();
+        }
         var menu = Singleton<MainMenuController>.instance;
         menu.currentMainMenuLocation = MainMenuLocationType.Safehouse;
         menu.popupController = popup = Popup("Popup");
@@ -48,8 +56,10 @@ public class SkillTreeTests
         tree.upgradeLinePrefab.SetActive(false);
         root = Item(tag + "-root", 1);
         child = Item(tag + "-child", 3, root);
+        tree.enabled = !nextRun;
         treeGo.SetActive(true);
         Engine.Step();
+        tree.enabled = true;
     }
 
     static PopupController Popup(string name)
@@ -109,6 +119,12 @@ public class SkillTreeTests
         Assert.Equal(1, player.skillPoints);
         Assert.True(player.IsSkillUnlocked(child.skillUpgradeStats));
         Assert.Equal(1f, child.skillLines[0].GetComponent<CanvasGroup>().alpha);
+
+        Scene("learn", nextRun: true);
+        Assert.True(player.IsSkillUnlocked(child.skillUpgradeStats));
+        Assert.Equal(1f, child.skillLines[0].GetComponent<CanvasGroup>().alpha);
+        root.OnPointerEnter(null);
+        Assert.Equal("必须先忘却相关技能", UnlearnButton(root).GetComponent<GenericHoverPopup>().body);
         Assert.Empty(Engine.exceptions);
     }
 

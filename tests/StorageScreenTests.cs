@@ -155,7 +155,8 @@ public class StorageScreenTests
         var ammo = Item(ItemType.ShotgunAmmo, 0);
         Clue(0);
         var screen = Screen(false);
-        screen.RegisterDataCallbacks();
+        Singleton<SafeHouseController>.instance.storageWindow = screen;
+        Engine.Step();
         screen.Show(true);
 
         Assert.Equal(6, screen.GetDroppableItemDataSlots(Weaponry(screen, 2)).Count);

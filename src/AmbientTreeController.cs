@@ -102,13 +102,15 @@ public class AmbientTreeController : MonoBehaviour
 		}
 
         //Spawn Crickets
-        for (int i = 0; i < numCricketsToSpawn.GetRandom(); i++)
+        int numCrickets = numCricketsToSpawn.GetRandom();
+        for (int i = 0; i < numCrickets; i++)
         {
 			SpawnInsect(cricketPrefabs.RandomElement(), spawnPositions);
 		}
 
         //Spawn Cicatas
-        for (int i = 0; i < numCicatasToSpawn.GetRandom(); i++)
+        int numCicatas = numCicatasToSpawn.GetRandom();
+        for (int i = 0; i < numCicatas; i++)
         {
 			SpawnInsect(cicataPrefabs.RandomElement(), spawnPositions);
 		}

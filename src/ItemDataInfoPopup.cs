@@ -136,6 +136,7 @@ public class ItemDataInfoPopup : MonoBehaviour
         base.transform.position = position;
         this.aboveGo.SetActive(false);
         this.belowGo.SetActive(false);
+        this.cluePopupGo.SetActive(false);
         this.skillGo.SetActive(false);
         // This is the same reset-then-shift rule as the clue panel: back to the start position,
         // then 300 left on the right half.
@@ -158,6 +159,7 @@ public class ItemDataInfoPopup : MonoBehaviour
         base.transform.position = position;
         this.aboveGo.SetActive(false);
         this.belowGo.SetActive(false);
+        this.cluePopupGo.SetActive(false);
         this.craftingRecipeGo.SetActive(false);
         // The skill panel is reset first, then shifted by Lerp from +200 at the left edge to -200
         // at the right. For example, x = 0.25 gives +100.

@@ -34,8 +34,8 @@ public class ProceduralOutsideRoomCreator : MonoBehaviour
         roomInfo.gameObject.GetComponentsInChildrenWithoutSelf<Collider>().ForEach(x =>
         {
             x.isTrigger = true;
-            roomInfo.AddProcedurallyGeneratedCollider(x.GetComponent<Collider>());
-            var roomInfoChild = x.gameObject.AddComponent<RoomInfoChild>();
+            roomInfo.AddProcedurallyGeneratedCollider(x);
+            var roomInfoChild = x.gameObject.GetOrAddComponent<RoomInfoChild>();
             roomInfoChild.Setup(roomInfo);
         });
         roomInfo.SetProceduralRoom(proceduralRoom);

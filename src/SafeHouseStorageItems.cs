@@ -197,17 +197,17 @@ public class SafeHouseStorageItems : MonoBehaviour {
 		}
 		foreach (var itemData in items) {
 			if (itemData.itemStats.itemType == ItemType.Gun || itemData.itemStats.itemType == ItemType.Sidearm || itemData.itemStats.itemType == ItemType.BossTrap) {
-				// An item whose saved position matches a slot goes there directly. Otherwise it
-				// falls back to the first empty slot, and it is dropped silently if the section is
-				// full.
-				if (weaponryItemDataSlots.Exists(x => x.slotPosition == itemData.slotPosition)) {
-					weaponryItemDataSlots.First(x => x.slotPosition == itemData.slotPosition).AddItemData(itemData, true, false);
+				// Without a filter, an item whose saved position matches an empty slot goes there
+				// directly. Otherwise it falls back to AddItemToNextAvailableSlot (filtered items
+				// pack into the first free slots), and it is dropped silently if the section is full.
+				if (itemTypes == null && weaponryItemDataSlots.Exists(x => !x.hasItem && x.slotPosition == itemData.slotPosition)) {
+					weaponryItemDataSlots.First(x => !x.hasItem && x.slotPosition == itemData.slotPosition).AddItemData(itemData, true, false);
 				} else {
 					AddItemToNextAvailableSlot(itemData, itemTypes != null);
 				}
 			} else {
-				if (miscItemDataSlots.Exists(x => x.slotPosition == itemData.slotPosition)) {
-					miscItemDataSlots.First(x => x.slotPosition == itemData.slotPosition).AddItemData(itemData, true, false);
+				if (itemTypes == null && miscItemDataSlots.Exists(x => !x.hasItem && x.slotPosition == itemData.slotPosition)) {
+					miscItemDataSlots.First(x => !x.hasItem && x.slotPosition == itemData.slotPosition).AddItemData(itemData, true, false);
 				} else {
 					AddItemToNextAvailableSlot(itemData, itemTypes != null);
 				}

@@ -70,11 +70,9 @@ public class ScrollviewController : MonoBehaviour
         if (upArrowImage) {
             EventTrigger trigger = upArrowImage.gameObject.GetOrAddComponent<EventTrigger>();
             var dragEntry = new EventTrigger.Entry();
-            // The trigger is bound to Select, not PointerDown, so scrolling happens when the arrow
-            // is selected.
-            dragEntry.eventID = EventTriggerType.Select;
-            // The event data is cast to PointerEventData; a Select raised from a non-pointer
-            // source would carry a different type and the cast would throw.
+            // The trigger is bound to PointerDown, which an image raises when pressed, and whose
+            // event data is the PointerEventData the handler takes.
+            dragEntry.eventID = EventTriggerType.PointerDown;
             dragEntry.callback.AddListener((data) => { OnUpArrowPointerDown((PointerEventData)data); });
             trigger.triggers.Add(dragEntry);
 
@@ -93,7 +91,7 @@ public class ScrollviewController : MonoBehaviour
         if (downArrowImage) {
             EventTrigger trigger = downArrowImage.gameObject.GetOrAddComponent<EventTrigger>();
             var dragEntry = new EventTrigger.Entry();
-            dragEntry.eventID = EventTriggerType.Select;
+            dragEntry.eventID = EventTriggerType.PointerDown;
             dragEntry.callback.AddListener((data) => { OnDownArrowPointerDown((PointerEventData)data); });
             trigger.triggers.Add(dragEntry);
 

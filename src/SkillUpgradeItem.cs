@@ -109,8 +109,8 @@ public class SkillUpgradeItem : MonoBehaviour, IPointerClickHandler, IPointerEnt
                 var action = new PopupWindowAction("学习");
                 action.action = () =>  {
                     MyEventController.PlayAudioEvent(Singleton<AudioEventData>.instance.MenuUIItemClicked, Vector3.zero);
-                    // The material is reset here, but the line alphas and other items are only
-                    // refreshed when UpdateItem runs again.
+                    // The material is reset here; the tree refreshes the line alphas and other
+                    // items when UnlockSkill raises PlayerData.onPlayerSkillUnlocked.
                     Singleton<GameDataController>.instance.UnlockSkill(this.skillUpgradeStats);
                     this.iconImage.material = startMaterial;
                     Singleton<GameDataController>.instance.SaveGame();

@@ -33,9 +33,9 @@ public class TreeGeneratorArea : MonoBehaviour
 	{
 		for (int i = 0; i < trees.Count; i++)
 		{
-			// The random count is re-rolled on every loop check, so the number of trees is not one
-			// fixed draw from the range.
-			for (int j = 0; j < trees[i].count.GetRandom(); j++)
+			// The count is drawn once from the range.
+			int count = trees[i].count.GetRandom();
+			for (int j = 0; j < count; j++)
 			{
 				GenerateTree(trees[i]);
 			}

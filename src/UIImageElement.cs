@@ -49,9 +49,10 @@ public class UIImageElement : UIElement
         {
             // Lerping from the current colour each step eases in and never quite lands, so
             // duration sets the pace rather than a fixed end time.
-            image.color = Color.Lerp(image.color, color, Time.fixedDeltaTime / duration);
-            // The ignoreTimeScale flag is passed in but not read here; steps follow fixed updates.
-            yield return new WaitForFixedUpdate();
+            // With ignoreTimeScale the steps follow frames on unscaled time, so the fade also runs
+            // while the game is paused; otherwise they follow fixed updates.
+            image.color = Color.Lerp(image.color, color, (ignoreTimeScale ? Time.unscaledDeltaTime : Time.fixedDeltaTime) / duration);
+            yield return ignoreTimeScale ? null : new WaitForFixedUpdate();
         }
 
         ColorFadeCoroutine = null;

@@ -22,9 +22,8 @@ public class UIRectTransformSizerBasedOnElement : MonoBehaviour
         
         // Axes not copied keep their current size, so only the flagged axes follow the target.
         currentRectTransform.sizeDelta = new Vector2(copyWidth ? targetRectTransform.sizeDelta.x : currentRectTransform.sizeDelta.x, copyHeight ? targetRectTransform.sizeDelta.y : currentRectTransform.sizeDelta.y);
-        // The offset applies to both axes even when that axis was not copied, so calling Execute
-        // twice on an uncopied axis grows it twice.
-        currentRectTransform.sizeDelta += new Vector2(widthOffset, heightOffset);
+        // The offset applies only to a copied axis, so calling Execute again keeps the same size.
+        currentRectTransform.sizeDelta += new Vector2(copyWidth ? widthOffset : 0f, copyHeight ? heightOffset : 0f);
     }
 
     /// <summary>

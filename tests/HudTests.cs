@@ -139,6 +139,10 @@ public class HudTests
         image.SetColor(Color.white);
         image.FadeToColor(Color.red, 0.1f);
         Assert.True(Engine.RunUntil(() => fill.color == Color.red, 10f));
+        // Paused: no fixed steps run, and the default fade ignores the time scale.
+        Time.timeScale = 0f;
+        image.FadeToColor(Color.white, 0.1f);
+        Assert.True(Engine.RunUntil(() => fill.color == Color.white, 10f));
         Assert.Empty(Engine.exceptions);
     }
 
@@ -214,17 +218,17 @@ public class HudTests
         var up = controller.upArrowImage.GetComponent<EventTrigger>();
         var down = controller.downArrowImage.GetComponent<EventTrigger>();
 
-        down.OnSelect(Pointer());
+        down.OnPointerDown(Pointer());
         Assert.Equal(1f, scrollRect.verticalNormalizedPosition);
         down.OnPointerEnter(Pointer());
-        down.OnSelect(Pointer());
+        down.OnPointerDown(Pointer());
         Assert.Equal(0.4f, scrollRect.verticalNormalizedPosition, 4);
-        down.OnSelect(Pointer());
+        down.OnPointerDown(Pointer());
         Assert.Equal(0f, scrollRect.verticalNormalizedPosition);
         down.OnPointerExit(Pointer());
         up.OnPointerEnter(Pointer());
-        up.OnSelect(Pointer());
-        up.OnSelect(Pointer());
+        up.OnPointerDown(Pointer());
+        up.OnPointerDown(Pointer());
         Assert.Equal(1f, scrollRect.verticalNormalizedPosition);
         Assert.Empty(Engine.exceptions);
     }
@@ -262,8 +266,8 @@ public class HudTests
         sizer.heightOffset = 5;
 
         sizer.Execute();
-        Assert.Equal(new Vector2(120, 15), rect.sizeDelta);
-        Assert.Equal(new Vector2(20, -15), sizer.GetCurrentOffset());
+        Assert.Equal(new Vector2(120, 10), rect.sizeDelta);
+        Assert.Equal(new Vector2(20, -20), sizer.GetCurrentOffset());
     }
 
     [Fact]

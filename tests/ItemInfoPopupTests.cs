@@ -92,7 +92,8 @@ public class ItemInfoPopupTests
         clue.id = "popup-clue";
         clue.Name = "Print";
         clue.SellValue = 40f;
-        p.Show(new Vector3(1500f, 500f, 0f), new JournalItemData { clueStats = clue, clueRarity = ClueRarity.Valuable, missionTypeClueIsFrom = MissionType.Investigation });
+        var found = new JournalItemData { clueStats = clue, clueRarity = ClueRarity.Valuable, missionTypeClueIsFrom = MissionType.Investigation };
+        p.Show(new Vector3(1500f, 500f, 0f), found);
         Assert.True(p.cluePopupGo.activeSelf && !p.belowGo.activeSelf);
         Assert.Equal(new[] { "Print", "VALUABLE", "Level 3", "$160" }, new[] { "Name", "Rarity", "Rarity/Level", "Price" }.Select(t => S(p.cluePopupGo.transform, t)));
         Assert.Equal(Singleton<GameSettings>.instance.clueRarityValuableColor, T(p.cluePopupGo.transform, "Rarity").color);
@@ -101,14 +102,18 @@ public class ItemInfoPopupTests
         CraftingRecipeStats recipe = ScriptableObject.CreateInstance<CraftingRecipeStats>();
         recipe.name = "Salt";
         recipe.description = "Mix";
+        p.Hide();
         p.Show(Vector3.zero, recipe);
+        Assert.False(p.cluePopupGo.activeSelf);
         Assert.Equal(new[] { "Salt", "Mix" }, new[] { "Name", "Description" }.Select(t => S(p.craftingRecipeGo.transform, t)));
 
         SkillUpgradeStats skill = ScriptableObject.CreateInstance<SkillUpgradeStats>();
         skill.name = "Aim";
         skill.description = "Hold";
+        p.Show(Vector3.zero, found);
+        p.Hide();
         p.Show(new Vector3(480f, 0f, 0f), skill);
-        Assert.True(p.skillGo.activeSelf && !p.craftingRecipeGo.activeSelf);
+        Assert.True(p.skillGo.activeSelf && !p.craftingRecipeGo.activeSelf && !p.cluePopupGo.activeSelf);
         Assert.Equal(new[] { "Aim", "Hold" }, new[] { "Name", "Description" }.Select(t => S(p.skillGo.transform, t)));
         Assert.Equal(100f, p.skillGo.transform.localPosition.x);
 

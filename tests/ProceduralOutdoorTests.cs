@@ -101,6 +101,19 @@ public class ProceduralOutdoorTests
         Assert.Equal(0, spawners.Count(s => s.HasBirdsInTree()));
         Engine.Run(15f);
         Assert.Equal(1, spawners.Count(s => s.HasBirdsInTree()));
+
+        // A range wider than one value is drawn once for each kind, not again on every loop check.
+        var cricket = GameObject.CreateAsset("Cricket");
+        cricket.AddComponent<AmbientSoundInsectSpawner>();
+        var wide = Kit.Add<AmbientTreeController>("Wide");
+        wide.numCricketsToSpawn = wide.numCicatasToSpawn = new IntRange(1, 400);
+        wide.cricketPrefabs = new List<GameObject> { cricket };
+        wide.cicataPrefabs = new List<GameObject> { insect };
+        wide.SpawnAmbientSounds();
+        // Re-rolled on every check, a 1..400 range passes 60 about once in a hundred; one draw, 85 times.
+        var all = Object.FindObjectsOfType<AmbientSoundInsectSpawner>();
+        int crickets = all.Count(x => x.name.StartsWith("Cricket"));
+        Assert.True(crickets > 60 && all.Length - insects - crickets > 60, crickets + " crickets");
         Assert.Empty(Engine.exceptions);
     }
 

@@ -74,6 +74,8 @@ public class StorageScreenTests
         var sidearm = Item(ItemType.Sidearm, 0);
         var ammo = Item(ItemType.PistolAmmo, 0);
         var medkit = Item(ItemType.Medkit, 0);
+        var twin = Item(ItemType.Sidearm, 3);
+        var far = Item(ItemType.Sidearm, 5);
         var savedClue = Clue(2);
         var newClue = Clue(0);
         var screen = Screen(false);
@@ -83,6 +85,8 @@ public class StorageScreenTests
         Assert.Same(gun, Weaponry(screen, 3).itemData);
         Assert.Same(sidearm, Weaponry(screen, 1).itemData);
         Assert.Equal(1, sidearm.slotPosition);
+        Assert.Same(twin, Weaponry(screen, 2).itemData);
+        Assert.Same(far, Weaponry(screen, 5).itemData);
         Assert.Same(ammo, Misc(screen, 1).itemData);
         Assert.Same(medkit, Misc(screen, 2).itemData);
         Assert.Same(savedClue, ClueSlot(screen, 2).journalItemData);
@@ -92,7 +96,8 @@ public class StorageScreenTests
 
         screen.weaponryItemDropdown.value = 2; // 副武器
         Assert.Same(sidearm, Weaponry(screen, 1).itemData);
-        Assert.False(Weaponry(screen, 3).hasItem);
+        Assert.Same(far, Weaponry(screen, 3).itemData);
+        Assert.Equal(5, far.slotPosition);
         Assert.True(screen.transform.FindChild("WithTabs").gameObject.activeSelf);
         Assert.Equal(3, gun.slotPosition);
         Assert.Single(screen.GetDroppableItemDataSlots(Weaponry(screen, 1)));

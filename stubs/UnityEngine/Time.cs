@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// The simulated clock that Engine.Step advances. Inside a fixed step time and deltaTime are the
-    /// fixed ones, as in Unity. Realtime is the same simulated clock.
+    /// fixed ones, as in Unity. Realtime is the same simulated clock; timeScale scales the rest, so
+    /// at 0 scaled time, and with it the fixed steps, stand still.
     /// </summary>
     public class Time
     {
@@ -11,6 +12,7 @@ namespace UnityEngine
         internal static double s_FixedTime;
         internal static double s_UnscaledTime;
         internal static float s_DeltaTime;
+        internal static float s_UnscaledDeltaTime;
         internal static int s_FrameCount;
         internal static bool s_InFixedStep;
         static float s_FixedDeltaTime = 0.02f;
@@ -21,6 +23,10 @@ namespace UnityEngine
         public static float time { get { return (float)now; } }
 
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
+
+        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
+
+        public static float timeScale { get; set; } = 1f;
 
         public static float fixedDeltaTime
         {
@@ -34,14 +40,16 @@ namespace UnityEngine
         {
             s_FrameCount++;
             s_UnscaledTime += frameDelta;
-            s_DeltaTime = frameDelta;
+            s_UnscaledDeltaTime = frameDelta;
+            s_DeltaTime = frameDelta * timeScale;
             s_Time += s_DeltaTime;
         }
 
         internal static void Reset()
         {
             s_Time = s_FixedTime = s_UnscaledTime = 0;
-            s_DeltaTime = 0f;
+            s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            timeScale = 1f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             s_FixedDeltaTime = 0.02f;

@@ -21,8 +21,8 @@ namespace UnityEngine.EventSystems
         void OnPointerExit(PointerEventData eventData);
     }
 
-    public interface ISelectHandler : IEventSystemHandler
+    public interface IPointerDownHandler : IEventSystemHandler
     {
-        void OnSelect(BaseEventData eventData);
+        void OnPointerDown(PointerEventData eventData);
     }
 }

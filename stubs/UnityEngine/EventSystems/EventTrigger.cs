@@ -9,7 +9,7 @@ namespace UnityEngine.EventSystems
     /// Passes each event it receives to the callbacks of its entries with that event id, in list
     /// order.
     /// </summary>
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, ISelectHandler
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler
     {
         [Serializable]
         public class TriggerEvent : UnityEvent<BaseEventData>
@@ -53,9 +53,9 @@ namespace UnityEngine.EventSystems
             Execute(EventTriggerType.PointerExit, eventData);
         }
 
-        public virtual void OnSelect(BaseEventData eventData)
+        public virtual void OnPointerDown(PointerEventData eventData)
         {
-            Execute(EventTriggerType.Select, eventData);
+            Execute(EventTriggerType.PointerDown, eventData);
         }
     }
 }

@@ -6,6 +6,6 @@ namespace UnityEngine.EventSystems
     {
         PointerEnter = 0,
         PointerExit = 1,
-        Select = 9
+        PointerDown = 2
     }
 }

@@ -34,7 +34,7 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 
 	public Color skillRequirementCantUseColor = Color.red;
 
-	public Color skillRequirementHasPenaltiesColor = new Color(1f, 0.58f, 2f / 5f);
+	public Color skillRequirementHasPenaltiesColor = new Color(1f, 0.58f, 0.4f);
 
 	private BlackMarketItem currentSelectedBlackMarketItem;
 
@@ -101,22 +101,21 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		currentSelectedBlackMarketItem = blackMarketItem;
 		StoreItemData storeItemData = blackMarketItem.storeItemData;
 		currentIsPlayerItem = isPlayerItem;
-		// flag means the level is high enough, flag2 that there is enough cash, and flag3 that the
-		// item is locked behind a fake item the player doesn't own. A locked item hides the
-		// can't-buy text, the price and the buy button.
-		bool flag = Singleton<GameDataController>.instance.gameData.playerData.level >= storeItemData.requiredLevel;
-		bool flag2 = Singleton<GameDataController>.instance.gameData.playerData.gold >= storeItemData.cost;
-		bool flag3 = storeItemData.lockedByFakeItem != null && !Singleton<GameDataController>.instance.HasFakeItem(storeItemData.lockedByFakeItem.fakeItemType);
-		bool flag4 = flag2 && flag;
+		// An item locked behind a fake item the player doesn't own hides the can't-buy text, the
+		// price and the buy button.
+		bool hasRequiredLevel = Singleton<GameDataController>.instance.gameData.playerData.level >= storeItemData.requiredLevel;
+		bool hasEnoughGold = Singleton<GameDataController>.instance.gameData.playerData.gold >= storeItemData.cost;
+		bool isLockedByFakeItem = storeItemData.lockedByFakeItem != null && !Singleton<GameDataController>.instance.HasFakeItem(storeItemData.lockedByFakeItem.fakeItemType);
+		bool canBuy = hasEnoughGold && hasRequiredLevel;
 		cantBuyText.gameObject.SetActive(false);
 		// The can't-buy text only shows when the level or cash check fails and the item isn't
 		// locked. A level shortfall takes priority over a cash shortfall in the message.
-		cantBuyText.gameObject.SetActive(!flag4 && !flag3);
-		if (!flag)
+		cantBuyText.gameObject.SetActive(!canBuy && !isLockedByFakeItem);
+		if (!hasRequiredLevel)
 		{
 			cantBuyText.text = $"需要{storeItemData.requiredLevel}等级";
 		}
-		else if (!flag2)
+		else if (!hasEnoughGold)
 		{
 			cantBuyText.text = "现金不足";
 		}
@@ -148,7 +147,7 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		}
 		else
 		{
-			buyButton.gameObject.SetActive(flag4);
+			buyButton.gameObject.SetActive(canBuy);
 			buyButton.onClick.RemoveAllListeners();
 			buyButton.onClick.AddListener(delegate
 			{
@@ -196,10 +195,10 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 			costTitleText.text = "成本：";
 			costValueText.text = $"${storeItemData.cost}";
 		}
-		costTitleText.gameObject.SetActive(!flag3);
-		costValueText.gameObject.SetActive(!flag3);
+		costTitleText.gameObject.SetActive(!isLockedByFakeItem);
+		costValueText.gameObject.SetActive(!isLockedByFakeItem);
 		// Runs after all the other button logic so a locked item never shows the buy button.
-		if (flag3)
+		if (isLockedByFakeItem)
 		{
 			buyButton.gameObject.SetActive(false);
 		}
@@ -208,10 +207,7 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		iconImage.SetNativeSize();
 		// Old stat rows must be destroyed before the handler runs, or rows from the previous item
 		// would stay listed above the new ones.
-		statsGos.ForEach(delegate(GameObject x)
-		{
-			UnityEngine.Object.Destroy(x);
-		});
+		statsGos.ForEach(x => Destroy(x));
 		statsGos.Clear();
 		// Item types with no registered handler get an empty stats list instead of an exception.
 		if (statsPerItemType.ContainsKey(storeItemData.itemStats.itemType))
@@ -225,10 +221,7 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 	/// </summary>
 	public void PopulateForArtifactShop(ItemStats itemStats)
 	{
-		statsGos.ForEach(delegate(GameObject x)
-		{
-			UnityEngine.Object.Destroy(x);
-		});
+		statsGos.ForEach(x => Destroy(x));
 		statsGos.Clear();
 		if (statsPerItemType.ContainsKey(itemStats.itemType))
 		{
@@ -238,9 +231,9 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 
 	private void OnBuyClicked(BlackMarketItem blackMarketItem, StoreItemData storeItemData)
 	{
-		if ((bool)buyAudio)
+		if (buyAudio)
 		{
-			MyEventController.PlayAudioEvent(buyAudio, default(Vector3));
+			MyEventController.PlayAudioEvent(buyAudio);
 		}
 		// Buying an item the player lacks the skill for needs confirmation first. A purchase with
 		// penalties only, or with no skill issue, goes straight through.
@@ -266,14 +259,13 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 
 	private void OnSellClicked(BlackMarketItem blackMarketItem)
 	{
-		if ((bool)sellAudio)
+		if (sellAudio)
 		{
-			MyEventController.PlayAudioEvent(sellAudio, default(Vector3));
+			MyEventController.PlayAudioEvent(sellAudio);
 		}
 		// Selling needs both all tutorials and the tutorial3b quest done. Otherwise a blocking
 		// popup explains why instead.
-		bool num = Singleton<GameDataController>.instance.HasCompletedTutorials() && Singleton<GameDataController>.instance.HasCompletedQuest(QuestConfigs.so.tutorial3bQuest);
-		if (num)
+		if (Singleton<GameDataController>.instance.HasCompletedTutorials() && Singleton<GameDataController>.instance.HasCompletedQuest(QuestConfigs.so.tutorial3bQuest))
 		{
 			if (Singleton<LocalSettings>.instance.localSettingsData.confirmSellOn)
 			{
@@ -298,11 +290,11 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		}
 		else
 		{
-			List<PopupWindowAction> actionButtonTitlesAndActions2 = new List<PopupWindowAction>
+			List<PopupWindowAction> actionButtonTitlesAndActions = new List<PopupWindowAction>
 			{
 				new PopupWindowAction("好")
 			};
-			Singleton<MainMenuController>.instance.popupController.Show("无法出售", "在你完成教程前无法出售道具", actionButtonTitlesAndActions2, true);
+			Singleton<MainMenuController>.instance.popupController.Show("无法出售", "在你完成教程前无法出售道具", actionButtonTitlesAndActions, true);
 		}
 	}
 
@@ -310,9 +302,9 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 	{
 		// Audio plays here and also in the click handlers, so a sale without confirmation plays
 		// the sell sound twice.
-		if ((bool)sellAudio)
+		if (sellAudio)
 		{
-			MyEventController.PlayAudioEvent(sellAudio, default(Vector3));
+			MyEventController.PlayAudioEvent(sellAudio);
 		}
 		// The uid is recorded before SoldItem so handlers of the inventory change it raises can
 		// read which item was just sold.
@@ -332,12 +324,11 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 
 	private void OnSellAllClicked(BlackMarketItem blackMarketItem)
 	{
-		if ((bool)sellAudio)
+		if (sellAudio)
 		{
-			MyEventController.PlayAudioEvent(sellAudio, default(Vector3));
+			MyEventController.PlayAudioEvent(sellAudio);
 		}
-		bool num = Singleton<GameDataController>.instance.HasCompletedTutorials() && Singleton<GameDataController>.instance.HasCompletedQuest(QuestConfigs.so.tutorial3bQuest);
-		if (num)
+		if (Singleton<GameDataController>.instance.HasCompletedTutorials() && Singleton<GameDataController>.instance.HasCompletedQuest(QuestConfigs.so.tutorial3bQuest))
 		{
 			if (Singleton<LocalSettings>.instance.localSettingsData.confirmSellOn)
 			{
@@ -362,11 +353,11 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		}
 		else
 		{
-			List<PopupWindowAction> actionButtonTitlesAndActions2 = new List<PopupWindowAction>
+			List<PopupWindowAction> actionButtonTitlesAndActions = new List<PopupWindowAction>
 			{
 				new PopupWindowAction("好")
 			};
-			Singleton<MainMenuController>.instance.popupController.Show("无法出售", "在你完成教程前无法出售道具", actionButtonTitlesAndActions2, true);
+			Singleton<MainMenuController>.instance.popupController.Show("无法出售", "在你完成教程前无法出售道具", actionButtonTitlesAndActions, true);
 		}
 	}
 
@@ -374,32 +365,32 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 	{
 		// Copies are parented next to the template and tracked in statsGos, so the next Populate
 		// can destroy exactly the rows it made. The template itself is never destroyed.
-		GameObject gameObject = UnityEngine.Object.Instantiate(statsPrefab, statsPrefab.transform.parent);
-		gameObject.SetActive(true);
-		statsGos.Add(gameObject);
+		GameObject statGo = Instantiate(statsPrefab, statsPrefab.transform.parent);
+		statGo.SetActive(true);
+		statsGos.Add(statGo);
 		// default(Color) is all-zero, so a transparent black color can't be asked for; it falls
 		// back to white like an omitted argument.
-		Color color2 = (!color.Equals(default(Color))) ? color : Color.white;
+		Color textColor = (!color.Equals(default(Color))) ? color : Color.white;
 		// A row with both title and value empty acts as a spacer: it shows no background and
 		// resets the stripe so the next row starts grey.
-		bool flag = title.Length == 0 && value.Length == 0;
-		gameObject.transform.FindChild("Bg").gameObject.SetActive(isStatBgGrey && !flag);
-		Text component = gameObject.transform.FindChild("Name").GetComponent<Text>();
-		component.text = title;
-		component.color = color2;
+		bool isSpacer = title.Length == 0 && value.Length == 0;
+		statGo.transform.FindChild("Bg").gameObject.SetActive(isStatBgGrey && !isSpacer);
+		Text nameLabel = statGo.transform.FindChild("Name").GetComponent<Text>();
+		nameLabel.text = title;
+		nameLabel.color = textColor;
 		if (value.Length == 0)
 		{
 			// With no value the name label is widened by 150 so long one-line notes can use the
 			// value column's space.
-			gameObject.transform.FindChild("Name").GetComponent<RectTransform>().sizeDelta += new Vector2(150f, 0f);
+			statGo.transform.FindChild("Name").GetComponent<RectTransform>().sizeDelta += new Vector2(150f, 0f);
 		}
-		Text component2 = gameObject.transform.FindChild("Value").GetComponent<Text>();
-		component2.text = value;
-		component2.color = color2;
+		Text valueLabel = statGo.transform.FindChild("Value").GetComponent<Text>();
+		valueLabel.text = value;
+		valueLabel.color = textColor;
 		// Rows alternate grey and plain backgrounds through isStatBgGrey. Each Show*Stats method
 		// sets it to true first, so every list starts on a grey row whatever the previous item
 		// left behind.
-		if (flag)
+		if (isSpacer)
 		{
 			isStatBgGrey = true;
 		}
@@ -412,8 +403,7 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 	private void ShowGunStats(ItemStats itemStats)
 	{
 		isStatBgGrey = true;
-		GunStats gunStats = (GunStats)itemStats;
-		CreateGunStats(gunStats);
+		CreateGunStats((GunStats)itemStats);
 		CreateBuffItemStats(itemStats);
 		CreateSkillRequirementStats(itemStats);
 	}
@@ -701,8 +691,8 @@ public class BlackMarketItemStatsWindow : MonoBehaviour
 		{
 			// The penalty shows as the extra seconds over the base reload. A penalised value of
 			// 3.5 with a base of 2 shows +1.5sec. This assumes itemStats is GunStats.
-			float num = bonusStat.value - ((GunStats)itemStats).reloadRate;
-			CreateItemStat($"↳ {bonusStat.bonusStatType.ToPrettyString()}: +{num}sec", string.Empty, color);
+			float extraReloadTime = bonusStat.value - ((GunStats)itemStats).reloadRate;
+			CreateItemStat($"↳ {bonusStat.bonusStatType.ToPrettyString()}: +{extraReloadTime}sec", string.Empty, color);
 		}
 		else if (bonusStat.bonusStatType == BonusStatType.DisableDodge)
 		{

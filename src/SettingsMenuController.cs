@@ -187,7 +187,7 @@ public class SettingsMenuController : MonoBehaviour
     LocalSettingsData currentLocalSettingsData;
     PlayerKeyBindings currentPlayerKeyBindings;
 
-    CanvasGroup saveChangedCanvasGroup;
+    CanvasGroup saveChangesCanvasGroup;
 
 	public static bool IsShowing()
 	{
@@ -238,7 +238,7 @@ public class SettingsMenuController : MonoBehaviour
 		// Cursor mode must be normalised before the size list is built, because the size options
 		// depend on the mode.
 		CreateCursorModeOptions();
-        CreateCursorTypeOptions((ForcedCursorMode)Singleton<LocalSettings>.instance.localSettingsData.cursorMode);
+        CreateCursorSizeOptions((ForcedCursorMode)Singleton<LocalSettings>.instance.localSettingsData.cursorMode);
         
 		CreateKeyBindingItems();
 
@@ -292,13 +292,13 @@ public class SettingsMenuController : MonoBehaviour
         // Each lambda captures its own tab, so every button reports its own type.
         tabs.ForEach(x => x.tabButton.onClick.AddListener(() => OnTabButtonClicked(x.tabType)));
 
-        saveChangedCanvasGroup = saveChangesButton.GetComponent<CanvasGroup>();
+        saveChangesCanvasGroup = saveChangesButton.GetComponent<CanvasGroup>();
        
         resolutionDropdown.onValueChanged.AddListener(OnResolutionChanged);
         qualitySettingsDropdown.onValueChanged.AddListener(OnQualitySettingChanged);
         textureResolutionQualityDropdown.onValueChanged.AddListener(OnTextureResolutionQualityChanged);
         antialiasingQualityDropdown.onValueChanged.AddListener(OnAntiAliasingQualityChanged);
-		anisotropicFilteringQualityDropdown.onValueChanged.AddListener(OnAnistropicFilteringQualityChanged);
+		anisotropicFilteringQualityDropdown.onValueChanged.AddListener(OnAnisotropicFilteringQualityChanged);
 		shadowResolutionQualityDropdown.onValueChanged.AddListener(OnShadowResolutionQualityChanged);
 		postEffectAAQualityDropdown.onValueChanged.AddListener(OnPostEffectAAQualityChanged);
         postEffectResolutionQualityDropdown.onValueChanged.AddListener(OnPostEffectResolutionQualityChanged);
@@ -309,7 +309,7 @@ public class SettingsMenuController : MonoBehaviour
 		musicSlider.onValueChanged.AddListener(OnMusicSliderChanged);
         
 		backButton.onClick.AddListener(OnBackClicked);
-		saveChangesButton.onClick.AddListener(OnSaveChangedClicked);
+		saveChangesButton.onClick.AddListener(OnSaveChangesClicked);
         resetLocalSettingsButton.onClick.AddListener(OnResetLocalSettingsClicked);
 		tutorialsToggle.onValueChanged.AddListener(OnTutorialsToggleChanged);
         confirmSellToggle.onValueChanged.AddListener(OnConfirmSellToggleChanged);
@@ -364,7 +364,7 @@ public class SettingsMenuController : MonoBehaviour
 						}
 
 						// In override mode the new key always wins. Any other binding that already
-						// held it is cleared to keycode 0, so one key never drives two actions.
+						// held it is cleared to KeyCode.None, so one key never drives two actions.
 						if (canOverrideKeyBindings)
 						{
 							MyEventController.PlayAudioEvent(Singleton<AudioEventData>.instance.MenuUIItemClicked);
@@ -376,9 +376,9 @@ public class SettingsMenuController : MonoBehaviour
 							if (keycodeAlreadyExists && duplicateKeyBinding.bindingType != currentChangingKeyBinding.bindingType)
 							{
 								// The in-memory binding is cleared as well as the stored one, so
-								// the row label and later duplicate checks see 0.
-								duplicateKeyBinding.keyCode = 0;
-								Singleton<LocalSettings>.instance.AddCustomKeyBinding(duplicateKeyBinding.bindingType, 0);
+								// the row label and later duplicate checks see KeyCode.None.
+								duplicateKeyBinding.keyCode = KeyCode.None;
+								Singleton<LocalSettings>.instance.AddCustomKeyBinding(duplicateKeyBinding.bindingType, KeyCode.None);
 								keybindingGos[duplicateKeyBinding.bindingType].transform.FindChild("ChangeButtonKey").GetComponent<Text>().text = duplicateKeyBinding.keyCode.ToPrettyString();
 							}
 						}
@@ -423,13 +423,13 @@ public class SettingsMenuController : MonoBehaviour
 			if (currentLocalSettingsData.HasChangesTo(Singleton<LocalSettings>.instance.localSettingsData) ||
 			currentPlayerKeyBindings.HasChangesTo(Singleton<LocalSettings>.instance.playerKeyBindings))
 			{
-				saveChangedCanvasGroup.alpha = 1;
-				saveChangedCanvasGroup.interactable = true;
+				saveChangesCanvasGroup.alpha = 1;
+				saveChangesCanvasGroup.interactable = true;
 			}
 			else
 			{
-				saveChangedCanvasGroup.alpha = 0.5f;
-				saveChangedCanvasGroup.interactable = false;
+				saveChangesCanvasGroup.alpha = 0.5f;
+				saveChangesCanvasGroup.interactable = false;
 			}
 		}
 	}
@@ -704,7 +704,7 @@ public class SettingsMenuController : MonoBehaviour
 
 	/// <summary>
 	/// Stored cursor sizes run from 1 to 6, with Medium as 3. 0 is left free to mean unset, as
-	/// CreateCursorTypeOptions checks.
+	/// CreateCursorSizeOptions checks.
 	/// </summary>
 	int GetCursorSizeValue(CursorSize cursorSize)
 	{
@@ -768,7 +768,7 @@ public class SettingsMenuController : MonoBehaviour
 		QualitySettings.antiAliasing = genericOption.value;
 	}
 
-	void OnAnistropicFilteringQualityChanged(int value)
+	void OnAnisotropicFilteringQualityChanged(int value)
 	{
 		MyEventController.PlayAudioEvent(Singleton<AudioEventData>.instance.MenuUIItemClicked);
 
@@ -965,7 +965,7 @@ public class SettingsMenuController : MonoBehaviour
 		var selectedOption = cursorModeOptions[value];
         cursorModeDropdown.value = selectedOption.id;
         Singleton<LocalSettings>.instance.SetCursorMode(selectedOption.value);
-        CreateCursorTypeOptions((ForcedCursorMode)selectedOption.value);
+        CreateCursorSizeOptions((ForcedCursorMode)selectedOption.value);
         MouseCursors.SetCursorMode((ForcedCursorMode)selectedOption.value);
 
         if (Singleton<UIController>.HasInstance())
@@ -1039,27 +1039,27 @@ public class SettingsMenuController : MonoBehaviour
     /// Restores the resolution, cursor icon and engine quality values from the given snapshot.
     /// Post-effect values are not applied here.
     /// </summary>
-    void RevertAnyVideoSettings(LocalSettingsData currentLocalSettingsData)
+    void RevertAnyVideoSettings(LocalSettingsData snapshot)
     {
-		Screen.SetResolution(currentLocalSettingsData.resolutionWidth, currentLocalSettingsData.resolutionHeight, currentLocalSettingsData.isFullscreen);
+		Screen.SetResolution(snapshot.resolutionWidth, snapshot.resolutionHeight, snapshot.isFullscreen);
 
 		if (Singleton<MainMenuController>.HasInstance())
         {
-			Singleton<MainMenuController>.instance.OnResolutionChanged(currentLocalSettingsData.resolutionWidth, currentLocalSettingsData.resolutionHeight);
+			Singleton<MainMenuController>.instance.OnResolutionChanged(snapshot.resolutionWidth, snapshot.resolutionHeight);
 		}
 
 		MouseCursors.UpdateMouseIcon(CursorType.Generic);
 		
-        QualitySettings.masterTextureLimit = currentLocalSettingsData.textureQualityType;
-		QualitySettings.antiAliasing = currentLocalSettingsData.antiAliasingQualityType;
-		QualitySettings.anisotropicFiltering = (AnisotropicFiltering)currentLocalSettingsData.anisotropicFilteringQualityType;
-		QualitySettings.shadowResolution = (ShadowResolution)currentLocalSettingsData.shadowQualityType;
+        QualitySettings.masterTextureLimit = snapshot.textureQualityType;
+		QualitySettings.antiAliasing = snapshot.antiAliasingQualityType;
+		QualitySettings.anisotropicFiltering = (AnisotropicFiltering)snapshot.anisotropicFilteringQualityType;
+		QualitySettings.shadowResolution = (ShadowResolution)snapshot.shadowQualityType;
 	}
 
     /// <summary>
     /// The mixer reads from the settings saved just before, not from the parameter.
     /// </summary>
-    void RevertAnyAudioSettings(LocalSettingsData currentLocalSettingsData)
+    void RevertAnyAudioSettings(LocalSettingsData snapshot)
     {
         Singleton<SoundController>.instance.SetMixerVolumesFromSettings();
     }
@@ -1068,7 +1068,7 @@ public class SettingsMenuController : MonoBehaviour
     /// Takes fresh copies of the live data as the new baseline before saving, so later comparisons
     /// start from the saved state.
     /// </summary>
-    void OnSaveChangedClicked()
+    void OnSaveChangesClicked()
 	{
         MyEventController.PlayAudioEvent(Singleton<AudioEventData>.instance.MenuUIItemClicked);
         currentLocalSettingsData = new LocalSettingsData(Singleton<LocalSettings>.instance.localSettingsData);
@@ -1279,7 +1279,7 @@ public class SettingsMenuController : MonoBehaviour
         postEffectResolutionQualityDropdown.value = postEffectResolutionQualityOptions.First(x => x.Value.value == Singleton<LocalSettings>.instance.localSettingsData.postEffectResolutionQualityType).Key;
     }
 
-    void CreateCursorTypeOptions(ForcedCursorMode forcedCursorMode)
+    void CreateCursorSizeOptions(ForcedCursorMode forcedCursorMode)
     {
         cursorSizeOptions.Clear();
         cursorSizeDropdown.ClearOptions();
@@ -1309,9 +1309,9 @@ public class SettingsMenuController : MonoBehaviour
         // An unset size, or one above Medium (3) under hardware mode, is forced to 3, so the First
         // lookup below always finds a listed option.
         if (Singleton<LocalSettings>.instance.localSettingsData.cursorSize == 0 ||
-            (forcedCursorMode == ForcedCursorMode.Hardware && Singleton<LocalSettings>.instance.localSettingsData.cursorSize > 3))
+            (forcedCursorMode == ForcedCursorMode.Hardware && Singleton<LocalSettings>.instance.localSettingsData.cursorSize > (int)CursorSize.Medium))
         {
-            Singleton<LocalSettings>.instance.SetCursorSize(3);
+            Singleton<LocalSettings>.instance.SetCursorSize((int)CursorSize.Medium);
         }
 
         cursorSizeDropdown.value = cursorSizeOptions.First(x => x.Value.value == Singleton<LocalSettings>.instance.localSettingsData.cursorSize).Key;
@@ -1347,7 +1347,7 @@ public class SettingsMenuController : MonoBehaviour
         // An unset mode, 0, defaults to Hardware (1).
         if (Singleton<LocalSettings>.instance.localSettingsData.cursorMode == 0)
         {
-            Singleton<LocalSettings>.instance.SetCursorMode(1);
+            Singleton<LocalSettings>.instance.SetCursorMode((int)ForcedCursorMode.Hardware);
         }
 
         cursorModeDropdown.value = cursorModeOptions.First(x => x.Value.value == Singleton<LocalSettings>.instance.localSettingsData.cursorMode).Key;

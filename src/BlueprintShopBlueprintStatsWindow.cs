@@ -134,7 +134,7 @@ public class BlueprintShopBlueprintStatsWindow : MonoBehaviour {
     {
         if (boughtSchematicAudio)
         {
-            MyEventController.PlayAudioEvent(boughtSchematicAudio, default(Vector3));
+            MyEventController.PlayAudioEvent(boughtSchematicAudio);
         }
         Singleton<GameDataController>.instance.BoughtCraftingRecipe(currentRecipeStats);
         // Re-populating shows the now-owned state before OnBoughtRecipe fires.

@@ -31,8 +31,7 @@ public class EnemyDoorCollider : MonoBehaviour
                 if (!newDoor.IsLockedByKey())
                 {
                     // An attacking enemy opens any door; otherwise only doors that have been opened before.
-                    var enemyInColliderDoor = (enemy.isInAttackingNode || newDoor.HasBeenOpened());
-                    if (enemyInColliderDoor)
+                    if (enemy.isInAttackingNode || newDoor.HasBeenOpened())
                     {
                         newDoor.ForceDoorOpenByEnemy(transform, enemy, false);
                         lastEnteredDoor = newDoor;

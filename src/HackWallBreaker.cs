@@ -27,8 +27,8 @@ public class HackWallBreaker : MonoBehaviour
             Collider[] cols = Physics.OverlapSphere(coll.ClosestPointOnBounds(transform.position), destructionRadius);
             foreach (Collider col in cols)
             {
-                DefaultObject breakableObjectPart = null;
-                if (breakableObjectPart = col.gameObject.GetComponentInParentRecursive<DefaultObject>())
+                DefaultObject breakableObjectPart = col.gameObject.GetComponentInParentRecursive<DefaultObject>();
+                if (breakableObjectPart)
                 {
                     // The push points from the contact toward the piece's centre, so pieces fly
                     // away from the breaker.

@@ -42,7 +42,7 @@ public class MissionSummarySectionController : MonoBehaviour
         else
         {
             // Rows are cloned next to the prefab under the same parent.
-            MissionSummarySectionStatController item = Instantiate(itemPrefab, itemPrefab.transform.parent) as MissionSummarySectionStatController;
+            MissionSummarySectionStatController item = Instantiate(itemPrefab, itemPrefab.transform.parent);
             item.gameObject.SetActive(true);
             item.Setup(title, value, negativeColor);
             itemStats.Add(item);

@@ -48,7 +48,7 @@ public class ProceduralBlacklightGraphObjectToggler : MonoBehaviour
             }
             else if (target.state == ProceduralObjectTogglerState.Disable_Enable_Colliders)
             {
-                target.target.GetComponentsInChildren<Collider>().ToList().ForEach(x => x.enabled =! executeFirstState);
+                target.target.GetComponentsInChildren<Collider>().ToList().ForEach(x => x.enabled = !executeFirstState);
             }
             else if (target.state == ProceduralObjectTogglerState.Enable_Destroy)
             {

@@ -22,8 +22,7 @@ public class ProceduralFloorPanel : MonoBehaviour
     public void LoadFinalFloors(ProceduralFloorStats floorStats)
     {
         proceduralSurfaceInfoStats = floorStats.surfaceInfo;
-        Renderer[] componentsInChildren = GetComponentsInChildren<Renderer>();
-        foreach (Renderer renderer in componentsInChildren)
+        foreach (Renderer renderer in GetComponentsInChildren<Renderer>())
         {
             renderer.material = floorStats.material;
         }

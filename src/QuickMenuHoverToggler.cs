@@ -51,7 +51,7 @@ public class QuickMenuHoverToggler : MonoBehaviour, IPointerEnterHandler
             Singleton<SoundController>.instance.StopCoroutine(showCoroutine);    
         }
 
-        showCoroutine = Singleton<SoundController>.instance.StartCoroutine(ShowMenuCo(state)) as Coroutine;
+        showCoroutine = Singleton<SoundController>.instance.StartCoroutine(ShowMenuCo(state));
     }
 
     private IEnumerator ShowMenuCo(bool state)

@@ -64,7 +64,7 @@ public class QuickMenuInGameHoverToggler : MonoBehaviour
             Singleton<SoundController>.instance.StopCoroutine(showCoroutine);    
         }
 
-        showCoroutine = Singleton<SoundController>.instance.StartCoroutine(ShowMenuCo(state)) as Coroutine;
+        showCoroutine = Singleton<SoundController>.instance.StartCoroutine(ShowMenuCo(state));
     }
 
     private IEnumerator ShowMenuCo(bool state)

@@ -213,7 +213,7 @@ public class RadarUIPanel : UIPanel
                 Vector2 size = new Vector2(collider.bounds.size.x, collider.bounds.size.z) * sizeScale;
 
                 // Create a new ui gameobejct
-                GameObject uiRoom = Instantiate(roomUiGo) as GameObject;
+                GameObject uiRoom = Instantiate(roomUiGo);
                 uiRoom.SetActive(true);
                 uiRoom.transform.SetParent(roomUiGo.transform.parent);
                 uiRoom.transform.localScale = Vector3.one;

@@ -36,7 +36,7 @@ public class SplashScreenController : MonoBehaviour
 
             this.splashImage.sprite = container.sprite;
 
-            MyEventController.PlayAudioEvent(container.audio, default(Vector3));
+            MyEventController.PlayAudioEvent(container.audio);
 
             float elapsedTime = 0f;
             while (elapsedTime < container.fadeInDuration)
@@ -73,7 +73,6 @@ public class SplashScreenController : MonoBehaviour
         this.OnComplete.Invoke();
         // Destroys itself, so Show cannot run twice on the same object.
         Destroy(this.gameObject);
-        yield break;
     }
 
     public Image splashImage;
@@ -87,7 +86,7 @@ public class SplashScreenController : MonoBehaviour
     /// <summary>
     /// Starts as an empty delegate, so Invoke never meets null unless a caller assigns null.
     /// </summary>
-    public SplashScreenController.OnCompleteEvent OnComplete = () => { };
+    public OnCompleteEvent OnComplete = () => { };
 
     public delegate void OnCompleteEvent();
 }

@@ -32,7 +32,7 @@ public class AmbientTreeController : MonoBehaviour
     public void AccountForWeather(WeatherEnum weather)
     {
         int amountToLowerBy = 0;
-        bool isSessionForSearchParty = Random.value < 0.5f;
+        bool silenceOneInsectType = Random.value < 0.5f;
         switch (weather)
         {
             case WeatherEnum.Thunderstorms:
@@ -45,7 +45,7 @@ public class AmbientTreeController : MonoBehaviour
                 this.numCicatasToSpawn.max = Mathf.Max(1, this.numCicatasToSpawn.max - amountToLowerBy);
                 // Half of thunderstorm sessions then silence one insect type completely, which
                 // overrides the floor of 1.
-                if (isSessionForSearchParty)
+                if (silenceOneInsectType)
                 {
                     if (Random.value < 0.5f)
                     {

@@ -40,7 +40,7 @@ public class BlueprintShopBlueprintStatsWindow : MonoBehaviour {
     public void Show(CraftingRecipeStats craftingRecipeStats)
     {
         this.gameObject.SetActive(true);
-        Popuplate(craftingRecipeStats);
+        Populate(craftingRecipeStats);
     }
 
     public void Hide()
@@ -48,7 +48,7 @@ public class BlueprintShopBlueprintStatsWindow : MonoBehaviour {
         this.gameObject.SetActive(false);
     }
 
-    private void Popuplate(CraftingRecipeStats craftingRecipeStats)
+    private void Populate(CraftingRecipeStats craftingRecipeStats)
     {
         this.currentRecipeStats = craftingRecipeStats;
         

@@ -7,14 +7,14 @@ using UnityEngine.UI;
 /// Groups the UI wall objects drawn for one room so they can be shown together once the room is
 /// explored.
 /// </summary>
-class RoomDetectorContainter
+class RoomDetectorContainer
 {
     public int roomNumber;
     public bool explored;
     public RadarType radarType;
     public List<GameObject> walls = new List<GameObject>();
 
-    public RoomDetectorContainter(RadarType radarType, int roomNumber, List<GameObject> rooms)
+    public RoomDetectorContainer(RadarType radarType, int roomNumber, List<GameObject> rooms)
     {
         this.roomNumber = roomNumber;
         this.radarType = radarType;
@@ -55,7 +55,7 @@ public class RadarUIPanel : UIPanel
 
     Dictionary<RadarType, GameObject> radarTypeHouses = new Dictionary<RadarType, GameObject>();
     Dictionary<RadarType, GameObject> radarTypePlayerIcons = new Dictionary<RadarType, GameObject>();
-    Dictionary<RadarType, List<RoomDetectorContainter>> radarTypeRooms = new Dictionary<RadarType, List<RoomDetectorContainter>>();
+    Dictionary<RadarType, List<RoomDetectorContainer>> radarTypeRooms = new Dictionary<RadarType, List<RoomDetectorContainer>>();
 
     // Music alert audio
     AudioSource GhastAttackWaveAlertAudioSource;
@@ -190,7 +190,7 @@ public class RadarUIPanel : UIPanel
     public void SetupRadars()
     {
         // Add throws if this runs twice, so radars must be set up once.
-        radarTypeRooms.Add(RadarType.GhostRadar, new List<RoomDetectorContainter>());
+        radarTypeRooms.Add(RadarType.GhostRadar, new List<RoomDetectorContainer>());
         Singleton<PlayerController>.instance.OnPlayerEnteredRoom += OnPlayerEnteredRoom;
 
         radarTypeHouses[RadarType.GhostRadar] = Singleton<UIController>.instance.GetElement<UIElement>(RadarElementEnum.GameObject.GhostHouse).gameObject;
@@ -212,7 +212,7 @@ public class RadarUIPanel : UIPanel
                 // Wall size comes from the collider's x and z extent times sizeScale.
                 Vector2 size = new Vector2(collider.bounds.size.x, collider.bounds.size.z) * sizeScale;
 
-                // Create a new ui gameobejct
+                // Create a new ui gameobject
                 GameObject uiRoom = Instantiate(roomUiGo);
                 uiRoom.SetActive(true);
                 uiRoom.transform.SetParent(roomUiGo.transform.parent);
@@ -225,7 +225,7 @@ public class RadarUIPanel : UIPanel
             }
 
             // Rooms are added in GetRooms order, which the index lookup in ShowRadar relies on.
-            radarTypeRooms[RadarType.GhostRadar].Add(new RoomDetectorContainter(RadarType.GhostRadar, item.GetRoomNumber(), roomWalls));
+            radarTypeRooms[RadarType.GhostRadar].Add(new RoomDetectorContainer(RadarType.GhostRadar, item.GetRoomNumber(), roomWalls));
         }
     }
 

@@ -42,7 +42,7 @@ public class SafeHouseStorageItems : MonoBehaviour {
 		// the next Show rebuilds it anyway. The current filter is not reapplied here.
 		if (isShowing) {
 			PopulateSlots();
-			PopuplateItems(null);
+			PopulateItems(null);
 			PopulateClues();
 		}
 	}
@@ -100,7 +100,7 @@ public class SafeHouseStorageItems : MonoBehaviour {
 			// Slots must be rebuilt before items and clues are placed. PopulateSlots destroys
 			// every slot and clears the lists, so anything placed before it would be lost.
 			PopulateSlots();
-			PopuplateItems(itemTypes);
+			PopulateItems(itemTypes);
 			PopulateClues();
 		} else {
 			// Resetting both dropdowns to option 0 ("no filter") on hide means the next Show
@@ -190,7 +190,7 @@ public class SafeHouseStorageItems : MonoBehaviour {
 		}
 	}
 	
-	private void PopuplateItems(List<ItemType> itemTypes) {
+	private void PopulateItems(List<ItemType> itemTypes) {
 		var items = Singleton<GameDataController>.instance.gameData.playerData.GetItems(PlayerInventoryItemLocation.Storage);
 		if (itemTypes != null) {
 			items = items.Where(x => itemTypes .Exists(i => i == x.itemStats.itemType)).ToList();

@@ -40,7 +40,7 @@ public class SkillUpgradeItem : MonoBehaviour, IPointerClickHandler, IPointerEnt
     /// <summary>
     /// True if any dependent skill is learnt; the unlearn button uses this to block unlearning.
     /// </summary>
-    public bool HasChildrenSkillsThatAreLeant()
+    public bool HasChildrenSkillsThatAreLearnt()
     {
         return childrenSkillItems.Exists(x => Singleton<GameDataController>.instance.IsSkillUnlocked(x.skillUpgradeStats));
     }
@@ -69,7 +69,7 @@ public class SkillUpgradeItem : MonoBehaviour, IPointerClickHandler, IPointerEnt
         var requirementsOk = this.requiredSkillUpgrades.Count == 0 || this.requiredSkillUpgrades.Exists(x => Singleton<GameDataController>.instance.gameData.playerData.IsSkillUnlocked(x.skillUpgradeStats));
         var levelForSkillOk =  Singleton<GameDataController>.instance.gameData.playerData.level >= this.skillUpgradeStats.levelRequired;
         var skillAlreadyLearnt = Singleton<GameDataController>.instance.IsSkillUnlocked(this.skillUpgradeStats);
-        var hasEitherPointForSkillUpgrade = Singleton<GameDataController>.instance.gameData.playerData.skillPoints >= this.skillUpgradeStats.pointsRequired;
+        var hasEnoughPointsForSkillUpgrade = Singleton<GameDataController>.instance.gameData.playerData.skillPoints >= this.skillUpgradeStats.pointsRequired;
         // Learning is only allowed outside a mission while the main menu is at the Safehouse.
         var isInSafehouse = MainMenuController.IsInMission() == false && Singleton<MainMenuController>.instance.currentMainMenuLocation == MainMenuLocationType.Safehouse;
         var showUnlockPopup = isInSafehouse && levelForSkillOk != false && requirementsOk != false && skillAlreadyLearnt == false;
@@ -104,7 +104,7 @@ public class SkillUpgradeItem : MonoBehaviour, IPointerClickHandler, IPointerEnt
 
         // Missing prerequisites or an already learnt skill end here without any popup.
         if (showUnlockPopup){
-            if (hasEitherPointForSkillUpgrade){
+            if (hasEnoughPointsForSkillUpgrade){
                 var actions = new List<PopupWindowAction>();
                 var action = new PopupWindowAction("学习");
                 action.action = () =>  {

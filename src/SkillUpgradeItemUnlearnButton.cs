@@ -41,7 +41,7 @@ public class SkillUpgradeItemUnlearnButton : MonoBehaviour, IPointerEnterHandler
     public void UpdateUnlearnState()
     {
         // Learnt dependent skills block unlearning before the unlearn limit is even checked.
-        this.canUnlearn = this.skillUpgradeItem.HasChildrenSkillsThatAreLeant() == false;
+        this.canUnlearn = this.skillUpgradeItem.HasChildrenSkillsThatAreLearnt() == false;
 
         if (this.canUnlearn)
         {

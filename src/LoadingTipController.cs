@@ -53,7 +53,7 @@ public class LoadingTipController : MonoBehaviour
             List<QuestItemData> completedQuests = Singleton<GameDataController>.instance.GetCompletedQuests();
             if (completedQuests.Count > 0)
             {
-                QuestItemData lastCompletedQuest = completedQuests.Last<QuestItemData>();
+                QuestItemData lastCompletedQuest = completedQuests.Last();
                 if (lastCompletedQuest != null && lastCompletedQuest.questStats != null && lastCompletedQuest.questStats.loadingTips != null)
                 {
                     list.Add(lastCompletedQuest.questStats);
